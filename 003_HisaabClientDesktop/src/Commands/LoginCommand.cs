@@ -1,0 +1,64 @@
+namespace Hisaab.Client.Desktop.Commands
+{
+    using System;
+    using System.Diagnostics.Contracts;
+    using System.Windows.Input;
+    using Hisaab.Business.Interfaces;
+    using Hisaab.Client.Desktop.ViewModel;
+    using Hisaab.Client.Model;
+    using Microsoft.Practices.ServiceLocation;
+
+    public class LoginCommand : ICommand
+    {
+        private readonly IUserManager _userManager;
+
+        private readonly LoginViewModel _viewModel;
+
+        public LoginCommand(LoginViewModel viewModel) : this(viewModel, ServiceLocator.Current.GetInstance<IUserManager>())
+        {
+        }
+
+        /// <summary>
+        /// Both dependencies are required; the one-argument constructor fetches the user manager
+        /// from the service locator.
+        /// </summary>
+        public LoginCommand(LoginViewModel viewModel, IUserManager userManager)
+        {
+            Contract.Requires<ArgumentNullException>(viewModel != null);
+            Contract.Requires<ArgumentNullException>(userManager != null);
+
+            _viewModel = viewModel;
+            _userManager = userManager;
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        public void Execute(object parameter)
+        {
+            // Anything that is not a User is ignored, including null.
+            if (parameter is User)
+            {
+                var login = parameter as User;
+                var userId = _userManager.ValidateUser(login.UserName, login.Password);
+                // A negative id means the credentials were rejected; the view then stays open and
+                // nothing is reported.
+                if (userId >= 0)
+                {
+                    _viewModel.CloseView();
+                }
+            }
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            if (parameter is User)
+            {
+                var login = parameter as User;
+                // Enabled only for a User with a non-blank user name; the password may be empty.
+                return !string.IsNullOrWhiteSpace(login.UserName);
+            }
+
+            return false;
+        }
+    }
+}

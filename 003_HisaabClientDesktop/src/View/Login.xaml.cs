@@ -1,0 +1,25 @@
+namespace Hisaab.Client.Desktop.View
+{
+    using System.Windows;
+    using Hisaab.Client.Desktop.ViewModel;
+
+    public partial class Login 
+    {
+        #region Constructor
+
+        public Login() : this(new LoginViewModel())
+        {
+        }
+
+        /// <summary>
+        /// A null view model falls back to a fresh one, so the window always has a data context.
+        /// </summary>
+        public Login(LoginViewModel splashViewModel)
+        {
+            InitializeComponent();
+            DataContext = splashViewModel ?? new LoginViewModel();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,340 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
+using Hisaab.Business.Entities;
+using Hisaab.Business.Interfaces;
+using Microsoft.Practices.ServiceLocation;
+using Hisaab.Common;
+using LINQtoCSV;
+using Hisaab.Business.Parser;
+using Hisaab.Client.Common;
+using System.Diagnostics.Contracts;
+using Hisaab.Common.Wrappers;
+
+namespace Hisaab.Business
+{
+    /// <summary>
+    /// Manager class for data import/export.
+    /// </summary>
+    public class DataManager : IDataManager
+    {
+
+        #region Variables
+
+        private readonly IAccountManager _accountManager;
+        private readonly ITransactionManager _transactionManager;
+        private readonly ITagManager _tagManager;
+
+        private readonly IFileWrapper _fileWrapper;
+
+        #endregion
+
+        #region Ctors
+
+        /// <summary>
+        /// Default ctor.
+        /// </summary>
+        public DataManager()
+            : this(
+                ServiceLocator.Current.GetInstance<IAccountManager>(),
+                ServiceLocator.Current.GetInstance<ITransactionManager>(),
+                ServiceLocator.Current.GetInstance<ITagManager>(),
+                ServiceLocator.Current.GetInstance<IFileWrapper>()
+            )
+        {
+        }
+
+        /// <summary>
+        /// Parameterized ctor.
+        /// </summary>
+        /// <param name="accountManager"></param>
+        /// <param name="transactionManager"></param>
+        /// <param name="tagManager"></param>
+        /// <param name="fileWrapper"></param>
+        public DataManager(IAccountManager accountManager, ITransactionManager transactionManager, ITagManager tagManager, IFileWrapper fileWrapper)
+        {
+            // Preconditions
+            Contract.Requires<ArgumentNullException>(accountManager != null, "accountManager != null");
+            Contract.Requires<ArgumentNullException>(transactionManager != null, "transactionManager != null");
+            Contract.Requires<ArgumentNullException>(tagManager != null, "tagManager != null");
+            Contract.Requires<ArgumentNullException>(fileWrapper != null, "fileWrapper != null");
+
+            _accountManager = accountManager;
+            _transactionManager = transactionManager;
+            _tagManager = tagManager;
+
+            _fileWrapper = fileWrapper;
+        }
+
+        #endregion
+
+        #region IDataManager Impl
+
+        public void ImportData(string importFileName, int userId, string password)
+        {
+            var importData = ReadImportFile(importFileName, password);
+            if (importData != null)
+            {
+                EraseExistingData(userId);
+
+                InsertImportedData(importData, userId);
+            }
+        }
+
+        public void ExportData(string exportFileName, int userId, string password)
+        {
+            if (string.IsNullOrWhiteSpace(exportFileName))
+            {
+                throw new ArgumentNullException("exportFileName");
+            }
+
+            var exportData = ExportToBackupData(userId);
+
+            WriteExportFile(exportFileName, exportData, password);
+        }
+
+        public IEnumerable<Transaction> ImportBankData(string fileName, Banks banks)
+        {
+            IBankDataParser parser = BankDataImporterFactory.CreateParser(banks);
+            return parser.ImportCsv(fileName);
+        }
+
+        #endregion
+
+        #region Shared Func
+
+        public DataManager.BackupData ExportToBackupData(int userId)
+        {
+            var exportData = new BackupData();
+
+            foreach (var tag in _tagManager.List(new Entities.Tag {UserId = userId}, null, null))
+            {
+                exportData.Tags.Add(tag);
+            }
+
+            // Export Accounts
+            var accManager = _accountManager;
+            foreach (var acc in accManager.List(new Entities.Account {UserId = userId}, null, null))
+            {
+                var account = new AccountEx(acc);
+
+                // Export transactions in each account
+                var transManager = _transactionManager;
+                foreach (var transaction in transManager.List(new Transaction {Account = acc.AccountId}, null, null))
+                {
+                    account.Transactions.Add(transaction);
+                }
+
+                exportData.Accounts.Add(account);
+            }
+
+            return exportData;
+        }
+
+        #endregion
+
+
+        #region Data Export/Import
+
+        [Serializable]
+        public class BackupData
+        {
+
+            #region Properties
+
+            /// <summary>
+            /// Gets collection of Accounts for export.
+            /// </summary>
+            public ICollection<Account> Accounts { get; private set; }
+
+            /// <summary>
+            /// Gets collection of Tags for export.
+            /// </summary>
+            public ICollection<Tag> Tags { get; private set; }
+            
+            #endregion
+        
+            #region Ctors
+
+            /// <summary>
+            /// Default ctor.
+            /// </summary>
+            public BackupData()
+            {
+                Accounts = new List<Account>();
+                Tags = new List<Tag>();
+            }
+
+            #endregion
+        }
+
+        [Serializable]
+        private class AccountEx : Account
+        {
+
+            #region Properties
+
+            /// <summary>
+            /// Gets collection of Transactions.
+            /// </summary>
+            public ICollection<Transaction> Transactions { get; private set; } 
+            
+            #endregion
+
+
+            #region Ctors
+
+            /// <summary>
+            /// Default ctors
+            /// </summary>
+            /// <param name="account"></param>
+            public AccountEx(Account account)
+            {
+                this.AccountId = account.AccountId;
+                this.AccountType = account.AccountType;
+                this.Name = account.Name;
+
+                Transactions = new List<Transaction>();
+            } 
+            #endregion
+        };
+
+        /// <summary>
+        /// Exports data to given file.
+        /// </summary>
+        /// <param name="exportFileName"></param>
+        /// <param name="exportData"></param>
+        /// <param name="password"></param>
+        public void WriteExportFile(string exportFileName, BackupData exportData, string password)
+        {
+            if (_fileWrapper.Exists(exportFileName))
+            {
+                _fileWrapper.Delete(exportFileName);
+            }
+
+            using (var fs = _fileWrapper.OpenWrite(exportFileName))
+            {
+                // Create a serializer and use it to serialize the data to the stream.
+                NetDataContractSerializer formatter = new NetDataContractSerializer();
+                formatter.Serialize(fs, exportData);
+            }
+        }
+
+        /// <summary>
+        /// Read and import data from given file.
+        /// </summary>
+        /// <param name="importFileName"></param>
+        /// <param name="password"></param>
+        public BackupData ReadImportFile(string importFileName, string password)
+        {
+            BackupData importData;
+
+            using (var fs = _fileWrapper.OpenRead(importFileName))
+            {
+                // Read and deserialize contents from file.
+                var formatter = new NetDataContractSerializer();
+                importData = (BackupData) formatter.Deserialize(fs);
+            }
+            return importData;
+        }
+
+        /// <summary>
+        /// Method to save imported snapshot.
+        /// </summary>
+        /// <param name="importData"></param>
+        /// <param name="userId"> </param>
+        private void InsertImportedData(BackupData importData, int userId)
+        {
+            var tagsMap = new Dictionary<int, int>();
+            var accountsMap = new Dictionary<int, int>();
+            var transactionsMap = new Dictionary<int, int>();
+            var relatedTransactionsMap = new Dictionary<int, int>();
+
+
+            // Insert all tags first.
+            foreach (var tag in importData.Tags)
+            {
+                var originalTagId = tag.TagId;
+                tag.TagId = 0;
+
+                // planning for future versions when more than 1 user can be used on same machine.
+                tag.UserId = userId;
+
+                var newTagId = _tagManager.Add(tag);
+
+                tagsMap.Add(originalTagId, newTagId);
+            }
+
+            // Insert Accounts.
+            foreach (AccountEx account in importData.Accounts)
+            {
+                // Insert account.
+                var originalAccountId = account.AccountId;
+                account.AccountId = 0;
+
+                // planning for future versions when more than 1 user can be used on same machine.
+                account.UserId = userId;
+
+                var newAccountId = _accountManager.Add(account);
+
+                accountsMap.Add(originalAccountId, newAccountId);
+
+                foreach (Transaction transaction in account.Transactions)
+                {
+                    // Insert transaction.
+                    var originalTransactionId = transaction.TransactionId;
+
+                    transaction.TransactionId = 0;
+
+                    // Set new accountId
+                    transaction.Account = newAccountId;
+                    transaction.IsTransferTransaction = false;
+
+                    if (transaction.RelatedTransactionId.HasValue &&
+                        transaction.RelatedTransactionId.Value > 0)
+                    {
+                        relatedTransactionsMap.Add(originalTransactionId, transaction.RelatedTransactionId.Value);
+                    }
+
+                    // Map tag
+                    foreach (var tag in transaction.Tags)
+                    {
+                        tag.TagId = tagsMap[tag.TagId];
+                    }
+
+                    var newTransactionId = _transactionManager.Add(transaction);
+
+                    transactionsMap.Add(originalTransactionId, newTransactionId);
+                }
+            }
+
+            // Map relations
+            foreach (var related in relatedTransactionsMap)
+            {
+                _transactionManager.RelateTransactions(transactionsMap[related.Key], transactionsMap[related.Value]);
+            }
+        }
+
+        private void EraseExistingData(int userId)
+        {
+            // Delete Accounts and transactions.
+            var accManager = _accountManager;
+            foreach (var account in accManager.List(new Entities.Account { UserId = userId }, null, null))
+            {
+                // Delete just the account.
+                accManager.Delete(account);
+            }
+
+            // Delete Tags
+            var tagManager = _tagManager;
+            foreach (var tag in tagManager.List(new Entities.Tag { UserId = userId }, null, null))
+            {
+                tagManager.Delete(tag);
+            }
+        }
+
+        #endregion Data Export/Import
+
+    }
+}

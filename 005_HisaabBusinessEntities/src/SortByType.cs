@@ -1,0 +1,14 @@
+using System;
+
+namespace Hisaab.Business.Entities
+{
+    /// <summary>
+    /// Numbering starts at 1, so an unset value of 0 is not a valid sort key.
+    /// </summary>
+    public enum SortByType
+    {
+        Date = 1,
+        Amount = 2,
+        Type = 3
+    }
+}
