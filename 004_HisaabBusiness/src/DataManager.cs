@@ -4,7 +4,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using Hisaab.Business.Entities;
 using Hisaab.Business.Interfaces;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Common;
 using LINQtoCSV;
 using Hisaab.Business.Parser;

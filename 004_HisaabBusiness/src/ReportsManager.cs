@@ -45,7 +45,7 @@ namespace Hisaab.Business
 
             IEnumerable<Transaction> transactions = _transactionRepository.QueryBetweenDates(
                 new Transaction(),
-                firstOfMonth, endOfMonth, SortByType.Amount, OrderByType.Asc);
+                firstOfMonth, endOfMonth, SortByType.Amount, OrderByType.Ascending, null);
 
             summary.Expanse = Math.Abs(transactions.Where(x => x.Amount < 0 && x.RelatedTransactionId == 0).Sum(x => x.Amount));
             summary.Income = transactions.Where(x => x.Amount >= 0 && x.RelatedTransactionId == 0).Sum(x => x.Amount);
@@ -58,7 +58,7 @@ namespace Hisaab.Business
 
             var lastMonthTransactions = _transactionRepository.QueryBetweenDates(
                 new Transaction(),
-                lbFirstOfMonth, lbEndOfMonth, SortByType.Amount, OrderByType.Asc);
+                lbFirstOfMonth, lbEndOfMonth, SortByType.Amount, OrderByType.Ascending, null);
 
             var previousMonthsExpanse = Math.Abs(lastMonthTransactions.Where(x => x.Amount < 0 && x.RelatedTransactionId == 0).Sum(x => x.Amount));
             var previousMonthsIncome = lastMonthTransactions.Where(x => x.Amount >= 0 && x.RelatedTransactionId == 0).Sum(x => x.Amount);

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;
 using System.Linq;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Business.Entities;
 using Hisaab.Business.Interfaces;
 using Hisaab.Common;

@@ -6,7 +6,7 @@ using Hisaab.Business.Entities;
 using Hisaab.Business.Interfaces;
 using Hisaab.Common;
 using Hisaab.Data.Interfaces;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Tag = Hisaab.Business.Entities.Tag;
 
 namespace Hisaab.Business

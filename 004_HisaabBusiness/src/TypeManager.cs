@@ -4,7 +4,7 @@ using Hisaab.Business.Entities;
 using Hisaab.Business.Interfaces;
 using Hisaab.Common;
 using Hisaab.Data.Interfaces;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Business
 {

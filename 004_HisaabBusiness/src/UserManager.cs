@@ -4,7 +4,7 @@ using System.Linq;
 using Hisaab.Business.Interfaces;
 using Hisaab.Common;
 using Hisaab.Data.Interfaces;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Diagnostics.Contracts;
 
 namespace Hisaab.Business

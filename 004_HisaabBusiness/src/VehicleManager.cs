@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Hisaab.Common;
 using Hisaab.Data.Interfaces;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Business.Interfaces;
 using System.Diagnostics.Contracts;
 

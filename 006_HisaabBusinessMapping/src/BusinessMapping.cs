@@ -18,7 +18,7 @@ namespace Hisaab.Business.Mapping
         /// This method is called whenever automapper is loaded
         /// used to define all mapping between models to entities and models
         /// </summary>
-        protected override void Configure()
+        public BusinessMapping()
         {
             // The initial balance fields have no storage source here and stay at their defaults
             // after mapping.
@@ -79,7 +79,7 @@ namespace Hisaab.Business.Mapping
             .ForMember(s => s.Account, o => o.MapFrom(d => d.Account))
             .ForMember(s => s.Date, o => o.MapFrom(d => d.Date))
             .ForMember(s => s.Tags, o => o.MapFrom(d => d.Tags))
-            .ForMember(s => s.TransactionType, o => o.MapFrom(d => d.Amount < 0 ? TransactionTypes.Debit : TransactionTypes.Credit))
+            .ForMember(s => s.TransactionType, o => o.MapFrom(d => d.Amount < 0 ? TransactionTypes.Expanse : TransactionTypes.Income))
             .ForMember(s => s.LinkedTransactionAccount, o => o.Ignore())
             .ForMember(s => s.LinkedTransactionDate, o => o.Ignore())
             .ForMember(s => s.IsTransferTransaction, o => o.MapFrom(d => d.RelatedTransactionId.HasValue && d.RelatedTransactionId.Value > 0 ? true : false))
@@ -94,7 +94,7 @@ namespace Hisaab.Business.Mapping
                 .ForMember(s => s.Id, o => o.MapFrom(d => d.TransactionId))
             .ForMember(s => s.Title, o => o.MapFrom(d => d.Title))
             .ForMember(s => s.Details, o => o.MapFrom(d => d.Details))
-            .ForMember(s => s.Amount, o => o.MapFrom(d => d.TransactionType == TransactionTypes.Credit ? d.Amount : (-d.Amount)))
+            .ForMember(s => s.Amount, o => o.MapFrom(d => d.TransactionType == TransactionTypes.Income ? d.Amount : (-d.Amount)))
             .ForMember(s => s.Account, o => o.MapFrom(d => d.Account))
             .ForMember(s => s.Date, o => o.MapFrom(d => d.Date))
             .ForMember(s => s.Tags, o => o.MapFrom(d => d.Tags))
@@ -218,12 +218,6 @@ namespace Hisaab.Business.Mapping
                 .ForMember(s => s.Paid, o => o.MapFrom(d => d.Paid))
                 .ForMember(s => s.Recurring, o => o.MapFrom(d => d.Recurring))
                 .ForMember(s => s.RecurringFequency, o => o.MapFrom(d => d.RecurringFequency));
-
-            // This throws if any destination member in the configuration is neither mapped nor
-            // ignored. That is why every navigation and extra column below carries an explicit
-            // Ignore, and a new property on either side must be listed here before startup
-            // succeeds.
-            Mapper.AssertConfigurationIsValid();
         }
     }
 }

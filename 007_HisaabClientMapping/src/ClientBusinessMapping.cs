@@ -13,7 +13,7 @@ namespace Hisaab.Client.Mapping
 		/// Stepping through in the debugger skips this setup method.
 		/// </summary>
 		[System.Diagnostics.DebuggerStepThrough]
-		protected override void Configure()
+		public ClientBusinessMapping()
 		{
 			this.CreateMap<Hisaab.Business.Entities.Account, Hisaab.Client.Model.Account>()
 				.ForMember(s => s.AccountId, o => o.MapFrom(d => d.AccountId))
@@ -102,7 +102,7 @@ namespace Hisaab.Client.Mapping
                 .ForMember(s => s.IsTransferTransaction, o => o.Ignore())
                 .ForMember(s => s.RelatedTransactionId, o => o.MapFrom(d => d.RelatedTransactionId))
                 .ForMember(s => s.TransactionType, o => o.MapFrom(d => d.TransactionType))
-                .ForMember(s => s.Selected, o => o.UseValue(false))
+                .ForMember(s => s.Selected, o => o.MapFrom(d => false))
                 .ForMember(s => s.Dirty, o => o.Ignore());
 
             // This mirrors the plain transaction reverse map. Selected is a client-only member and
@@ -223,11 +223,6 @@ namespace Hisaab.Client.Mapping
                 .ForMember(s => s.Paid, o => o.MapFrom(d => d.Paid))
                 .ForMember(s => s.Recurring, o => o.MapFrom(d => d.Recurring))
                 .ForMember(s => s.RecurringFequency, o => o.MapFrom(d => (int)d.RecurringFequency));
-
-			// This validates the whole static Mapper configuration when the profile is configured.
-			// Any destination member that is neither mapped nor ignored makes it throw, so a
-			// property added to a model or entity needs a ForMember, or an Ignore, here.
-			AutoMapper.Mapper.AssertConfigurationIsValid();
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Data.Objects;
 using Hisaab.Common;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Data.Entities;
 using Hisaab.Data.Filters;
 using Hisaab.Data.Interfaces;

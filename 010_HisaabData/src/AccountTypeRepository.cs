@@ -5,10 +5,9 @@ namespace Hisaab.Data
     using System.Linq;
     using System.Linq.Expressions;
     using Filters;
-    using Hisaab.Data.DataModel;
     using Hisaab.Data.Entities;
     using Hisaab.Data.Interfaces;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// Read-only access to account types; it has no add, update or delete members.

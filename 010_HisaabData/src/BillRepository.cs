@@ -9,7 +9,7 @@ namespace Hisaab.Data
     using Hisaab.Data.Entities;
     using Hisaab.Data.Filters;
     using Hisaab.Data.Interfaces;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     public class BillRepository : IBillRepository
     {

@@ -9,7 +9,7 @@ namespace Hisaab.Data
     using Filters;
     using Hisaab.Data.Entities;
     using Hisaab.Data.Interfaces;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// Tag data access over IDatabase; every write method saves through the same database it reads

@@ -4,11 +4,10 @@ using System.Diagnostics.Contracts;
 using System.Linq;
 using System.Linq.Expressions;
 using Hisaab.Common;
-using Hisaab.Data.DataModel;
 using Hisaab.Data.Entities;
 using Hisaab.Data.Filters;
 using Hisaab.Data.Interfaces;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Data {
     public class TransactionRepository : ITransactionRepository {

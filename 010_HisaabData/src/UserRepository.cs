@@ -3,7 +3,7 @@ using System.Diagnostics.Contracts;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Data.Objects;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Data.Filters;
 using Hisaab.Data.Entities;
 using Hisaab.Data.Interfaces;

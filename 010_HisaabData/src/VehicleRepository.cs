@@ -4,11 +4,10 @@ namespace Hisaab.Data
     using System.Linq;
     using System.Linq.Expressions;
     using System.Diagnostics.Contracts;
-    using Hisaab.Common.Contracts;
     using Hisaab.Data.Entities;
     using Hisaab.Data.Interfaces;
     using Hisaab.Data.Filters;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     
 
     /// <summary>

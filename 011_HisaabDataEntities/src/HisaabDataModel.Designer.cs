@@ -3,7 +3,6 @@ using System.Data.Objects;
 using System.Data.Objects.DataClasses;
 using System.Xml.Serialization;
 
-[assembly: EdmSchemaAttribute()]
 namespace Hisaab.Data.Entities
 {
     #region Contexts

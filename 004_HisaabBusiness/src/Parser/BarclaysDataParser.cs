@@ -5,7 +5,7 @@ using System.Linq;
 using Hisaab.Business.Entities;
 using LINQtoCSV;
 using Hisaab.Data.Interfaces;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Business.Parser
 {
@@ -46,7 +46,7 @@ namespace Hisaab.Business.Parser
             {
                 Date = dataItem.Date,
                 Amount = Math.Abs(dataItem.Amount),
-                TransactionType = dataItem.Amount < 0 ? TransactionTypes.Withdrawal : TransactionTypes.Deposit,
+                TransactionType = dataItem.Amount < 0 ? TransactionTypes.Expanse : TransactionTypes.Income,
                 Title = dataItem.Memo,
                 Account = GetAccountIdFromAccountNumber(dataItem.Account)
             }).ToList();

@@ -7,7 +7,7 @@ using System.Linq.Expressions;
 using Hisaab.Business.Entities;
 using Hisaab.Data.Interfaces;
 using LINQtoCSV;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Business.Parser
 {
@@ -46,7 +46,7 @@ namespace Hisaab.Business.Parser
                 {
                     Date = dataItem.Date,
                     Amount = Math.Abs(dataItem.Value),
-                    TransactionType = dataItem.Value >= 0 ? TransactionTypes.Debit : TransactionTypes.Credit,
+                    TransactionType = dataItem.Value >= 0 ? TransactionTypes.Expanse : TransactionTypes.Income,
                     Title = dataItem.Description,
                     Account = GetAccountIdFromAccountNumber(dataItem.AccountNumber)
                 })

@@ -1,4 +1,4 @@
-namespace Hisaab.Business.Entities
+namespace Hisaab
 {
     /// <summary>
     /// Numbering starts at 1, so a default value of 0 matches neither member.

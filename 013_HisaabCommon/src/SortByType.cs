@@ -1,6 +1,6 @@
 using System;
 
-namespace Hisaab.Business.Entities
+namespace Hisaab
 {
     /// <summary>
     /// Numbering starts at 1, so an unset value of 0 is not a valid sort key.
