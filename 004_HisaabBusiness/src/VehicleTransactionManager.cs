@@ -53,7 +53,7 @@ namespace Hisaab.Business
             entity.TransactionId = _transactionRepository.Add(new Data.Entities.Transaction
             {
                 Account = entity.Account,
-                Amount = transactionCost,
+                Amount = -transactionCost,
                 Date = DateTime.Now,
                 Title = GetFuelEntryTitle(entity)
             });

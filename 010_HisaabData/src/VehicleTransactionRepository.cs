@@ -87,6 +87,7 @@ namespace Hisaab.Data
 				_entity.Id = entity.Id;
 				_entity.TransactionId = entity.TransactionId;
 				_entity.Fill = entity.Fill;
+				_entity.Fuel = entity.Fuel;
 				_entity.Milage = entity.Milage;
 				_entity.Oil = entity.Oil;
 				_entity.Service = entity.Service;
