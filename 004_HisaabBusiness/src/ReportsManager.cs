@@ -47,8 +47,8 @@ namespace Hisaab.Business
                 new Transaction(),
                 firstOfMonth, endOfMonth, SortByType.Amount, OrderByType.Ascending, null);
 
-            summary.Expanse = Math.Abs(transactions.Where(x => x.Amount < 0 && x.RelatedTransactionId == 0).Sum(x => x.Amount));
-            summary.Income = transactions.Where(x => x.Amount >= 0 && x.RelatedTransactionId == 0).Sum(x => x.Amount);
+            summary.Expanse = Math.Abs(transactions.Where(x => x.Amount < 0 && !(x.RelatedTransactionId > 0)).Sum(x => x.Amount));
+            summary.Income = transactions.Where(x => x.Amount >= 0 && !(x.RelatedTransactionId > 0)).Sum(x => x.Amount);
             summary.ExpectedSaving = summary.Income - summary.Expanse;
             var allTransactions = _transactionRepository.Query(new Transaction(), null, null).ToList();
             summary.TotalWorth = allTransactions.Sum(x => x.Amount);
@@ -60,8 +60,8 @@ namespace Hisaab.Business
                 new Transaction(),
                 lbFirstOfMonth, lbEndOfMonth, SortByType.Amount, OrderByType.Ascending, null);
 
-            var previousMonthsExpanse = Math.Abs(lastMonthTransactions.Where(x => x.Amount < 0 && x.RelatedTransactionId == 0).Sum(x => x.Amount));
-            var previousMonthsIncome = lastMonthTransactions.Where(x => x.Amount >= 0 && x.RelatedTransactionId == 0).Sum(x => x.Amount);
+            var previousMonthsExpanse = Math.Abs(lastMonthTransactions.Where(x => x.Amount < 0 && !(x.RelatedTransactionId > 0)).Sum(x => x.Amount));
+            var previousMonthsIncome = lastMonthTransactions.Where(x => x.Amount >= 0 && !(x.RelatedTransactionId > 0)).Sum(x => x.Amount);
 
             summary.PercentExpanseChange = previousMonthsExpanse == 0 ? 0 : ((summary.Expanse - previousMonthsExpanse) / previousMonthsExpanse) * 100;
             summary.PercentIncomeChange = previousMonthsIncome == 0 ? 0 : ((summary.Income - previousMonthsIncome) / previousMonthsIncome) * 100;
