@@ -194,6 +194,7 @@ namespace Hisaab.Business
                 this.AccountId = account.AccountId;
                 this.AccountType = account.AccountType;
                 this.Name = account.Name;
+                this.AccountNumber = account.AccountNumber;
 
                 Transactions = new List<Transaction>();
             } 

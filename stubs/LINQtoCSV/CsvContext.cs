@@ -18,10 +18,13 @@ namespace LINQtoCSV
         public int FieldIndex { get; set; }
     }
 
+    /// <summary>
+    /// By default the first line holds the column names (the HSBC parser writes one and relies on it).
+    /// </summary>
     public class CsvFileDescription
     {
         public char SeparatorChar { get; set; } = ',';
-        public bool FirstLineHasColumnNames { get; set; }
+        public bool FirstLineHasColumnNames { get; set; } = true;
     }
 
     public class CsvContext

@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CommonServiceLocator;
 using Hisaab.Business.Mapping;
 using Hisaab.Client.Mapping;
 using Hisaab.Common;
@@ -20,6 +24,31 @@ namespace Tests
         public static InMemoryDatabase Create()
         {
             return new InMemoryDatabase();
+        }
+
+        /// <summary>
+        /// Serves the given objects to the classes that ask the service locator, as the program's
+        /// container does.
+        /// </summary>
+        public static void Serve(params object[] services)
+        {
+            var locator = new Locator { Services = services };
+            ServiceLocator.SetLocatorProvider(() => locator);
+        }
+
+        private class Locator : ServiceLocatorImplBase
+        {
+            public object[] Services;
+
+            protected override object DoGetInstance(Type serviceType, string key)
+            {
+                return Services.First(serviceType.IsInstanceOfType);
+            }
+
+            protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
+            {
+                return Services.Where(serviceType.IsInstanceOfType);
+            }
         }
     }
 }
