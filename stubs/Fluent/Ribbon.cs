@@ -16,12 +16,7 @@ namespace Fluent
     /// </summary>
     public class Ribbon : TabControl
     {
-        public Ribbon()
-        {
-            ContextualGroups = new ObservableCollection<RibbonContextualTabGroup>();
-        }
-
-        public ObservableCollection<RibbonContextualTabGroup> ContextualGroups { get; private set; }
+        public ObservableCollection<RibbonContextualTabGroup> ContextualGroups { get; } = new ObservableCollection<RibbonContextualTabGroup>();
 
         public ItemCollection Tabs
         {

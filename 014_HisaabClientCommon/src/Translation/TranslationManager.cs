@@ -5,16 +5,11 @@ namespace Hisaab.Client.Common.Translation
     /// </summary>
     public class TranslationManager
     {
-        private static readonly TranslationManager TheInstance = new TranslationManager();
-
         private TranslationManager()
         {
         }
 
-        public static TranslationManager Instance
-        {
-            get { return TheInstance; }
-        }
+        public static TranslationManager Instance { get; } = new TranslationManager();
 
         public ITranslationProvider TranslationProvider { get; set; }
     }
