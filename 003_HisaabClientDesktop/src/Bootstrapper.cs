@@ -10,7 +10,7 @@ namespace Hisaab.Client.Desktop
     using Microsoft.Practices.Prism.Modularity;
     using Microsoft.Practices.Prism.Regions;
     using Microsoft.Practices.Prism.UnityExtensions;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Microsoft.Practices.Unity.Configuration;
 
     public class Bootstrapper : UnityBootstrapper

@@ -6,7 +6,7 @@ namespace Hisaab.Client.Desktop.Commands
     using Hisaab.Business.Interfaces;
     using Hisaab.Client.Desktop.ViewModel;
     using Hisaab.Client.Model;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     public class LoginCommand : ICommand
     {

@@ -2,7 +2,7 @@ namespace Hisaab.Client.Desktop.View
 {
     using Fluent;
     using Hisaab.Client.Desktop.ViewModel;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     public partial class Shell
     {

@@ -1,8 +1,8 @@
 using Hisaab.Client.Modules.Core.Account.View;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 
 namespace Hisaab.Client.Modules.Core.Account
 {

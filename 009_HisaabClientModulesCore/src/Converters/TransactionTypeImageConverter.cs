@@ -43,9 +43,9 @@ namespace Hisaab.Client.Modules.Core.Converters
                     var type = (TransactionTypes) value;
                     switch (type)
                     {
-                        case TransactionTypes.MoneyOut:
+                        case TransactionTypes.Expanse:
                             return new BitmapImage(new Uri("Pack://application:,,,/Hisaab.Client.Common;component/Resources/Images/16/TransactionRed.png"));
-                        case TransactionTypes.MoneyIn:
+                        case TransactionTypes.Income:
                             return new BitmapImage(new Uri("Pack://application:,,,/Hisaab.Client.Common;component/Resources/Images/16/TransactionGreen.png"));
                         case TransactionTypes.Transfer:
                             return new BitmapImage(new Uri("Pack://application:,,,/Hisaab.Client.Common;component/Resources/Images/16/Transfer.png"));
@@ -55,9 +55,9 @@ namespace Hisaab.Client.Modules.Core.Converters
                 // Any enum value not listed here also yields null, and the binding shows no image.
                 switch ((TransactionTypes)value)
                 {
-                    case TransactionTypes.MoneyOut:
+                    case TransactionTypes.Expanse:
                         return new BitmapImage(new Uri("Pack://application:,,,/Hisaab.Client.Common;component/Resources/Images/16/TransactionRed.png"));
-                    case TransactionTypes.MoneyIn:
+                    case TransactionTypes.Income:
                         return new BitmapImage(new Uri("Pack://application:,,,/Hisaab.Client.Common;component/Resources/Images/16/TransactionGreen.png"));
                     case TransactionTypes.Transfer:
                         return new BitmapImage(new Uri("Pack://application:,,,/Hisaab.Client.Common;component/Resources/Images/16/Transfer.png"));

@@ -5,8 +5,8 @@ namespace Hisaab.Client.Modules.Core.Dashboard
     using Hisaab.Client.Modules.Core.Dashboard.View;
     using Microsoft.Practices.Prism.Modularity;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.ServiceLocation;
-    using Microsoft.Practices.Unity;
+    using CommonServiceLocator;
+    using Unity;
 
     #endregion Using Directives
 

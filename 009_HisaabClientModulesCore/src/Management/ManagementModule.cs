@@ -3,8 +3,8 @@ using Hisaab.Client.Modules.Core.Management.Tabs;
 using Hisaab.Client.Modules.Core.Management.View;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 
 namespace Hisaab.Client.Modules.Core.Management
 {

@@ -1,7 +1,7 @@
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Hisaab.Client.Modules.Core.Target.View;
 
 namespace Hisaab.Client.Modules.Core.Target

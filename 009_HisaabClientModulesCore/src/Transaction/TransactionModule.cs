@@ -2,8 +2,8 @@ using Hisaab.Client.Common;
 using Hisaab.Client.Modules.Core.Transaction.View;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
-using Microsoft.Practices.Unity;
+using CommonServiceLocator;
+using Unity;
 
 namespace Hisaab.Client.Modules.Core.Transaction
 {

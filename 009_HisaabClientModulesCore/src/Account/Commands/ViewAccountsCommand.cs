@@ -4,7 +4,7 @@ using Hisaab.Client.Common.Events;
 using Hisaab.Client.Modules.Core.Account.ViewModel;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Client.Modules.Core.Account.Commands
 {

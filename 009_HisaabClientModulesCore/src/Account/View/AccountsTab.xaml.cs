@@ -1,7 +1,7 @@
 using System.Windows.Controls;
 using Fluent;
 using Hisaab.Client.Common.Commands;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Client.Modules.Core.Account.View
 {

@@ -11,7 +11,7 @@ using Hisaab.Client.Model;
 using Hisaab.Common;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 
 namespace Hisaab.Client.Modules.Core.Account.ViewModel

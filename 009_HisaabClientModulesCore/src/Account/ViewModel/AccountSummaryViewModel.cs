@@ -5,7 +5,7 @@ using Hisaab.Business.Interfaces;
 using Hisaab.Client.Common.BaseClasses;
 using Hisaab.Client.Common.Services;
 using Hisaab.Client.Model;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Common;
 
 namespace Hisaab.Client.Modules.Core.Account.ViewModel

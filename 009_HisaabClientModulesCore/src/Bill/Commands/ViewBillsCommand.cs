@@ -3,7 +3,7 @@ using System.Windows.Input;
 using Hisaab.Client.Common;
 using Hisaab.Client.Modules.Core.Bill.ViewModel;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.Prism.Events;
 using Hisaab.Client.Common.Events;
 

@@ -9,7 +9,7 @@ using Hisaab.Client.Modules.Core.Properties;
 using Hisaab.Common;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Client.Model;
 
 namespace Hisaab.Client.Modules.Core.Bill.ViewModel

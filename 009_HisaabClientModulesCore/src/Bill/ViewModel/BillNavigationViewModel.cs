@@ -12,7 +12,7 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using System.Diagnostics.Contracts;
     using System.Linq;
     using System.Globalization;

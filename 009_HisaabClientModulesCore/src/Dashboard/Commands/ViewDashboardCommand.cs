@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Client.Common.Events;
 using Microsoft.Practices.Prism.Events;
 using Hisaab.Client.Modules.Core.Dashboard.ViewModel;

@@ -15,7 +15,7 @@ using Hisaab.Client.Model;
 using Hisaab.Common;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 #endregion
 
 namespace Hisaab.Client.Modules.Core.Dashboard.ViewModel

@@ -6,7 +6,7 @@ using Hisaab.Client.Common.BaseClasses;
 using Hisaab.Client.Common.Commands;
 using Hisaab.Client.Model;
 using Hisaab.Client.Modules.Core.Dashboard.Commands;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Common;
 
 namespace Hisaab.Client.Modules.Core.Dashboard.ViewModel

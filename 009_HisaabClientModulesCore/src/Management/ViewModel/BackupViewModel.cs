@@ -8,7 +8,7 @@ namespace Hisaab.Client.Modules.Core.Management.ViewModel
     using Hisaab.Client.Common.BaseClasses;
     using Hisaab.Client.Common.Services;
     using Microsoft.Practices.Prism.Commands;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// Exports and imports password-protected backups for the logged-in user.

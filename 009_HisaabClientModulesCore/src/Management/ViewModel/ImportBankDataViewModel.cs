@@ -14,7 +14,7 @@ using Hisaab.Common;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using System.Diagnostics.Contracts;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Client.Modules.Core.Management.ViewModel
 {

@@ -7,7 +7,7 @@ using Hisaab.Client.Common.BaseClasses;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Win32;
 
 namespace Hisaab.Client.Modules.Core.Management.ViewModel

@@ -8,7 +8,7 @@ using Hisaab.Client.Common.Services;
 using Hisaab.Common;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Client.Modules.Core.Management.ViewModel
 {

@@ -10,7 +10,7 @@ namespace Hisaab.Client.Modules.Core.Management.ViewModel
     using Hisaab.Client.Common.BaseClasses;
     using Hisaab.Client.Common.Services;
     using Microsoft.Practices.Prism.Commands;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     #endregion Using Directives
 

@@ -13,7 +13,7 @@ namespace Hisaab.Client.Modules.Core.Tag.ViewModel
     using Hisaab.Common;
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     #endregion Using Directives
 

@@ -6,7 +6,7 @@ namespace Hisaab.Client.Modules.Core.Target.Commands
     using Hisaab.Client.Common.Events;
     using Microsoft.Practices.Prism.Events;
     using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     /// <summary>
     /// Implementation of <see cref="ICommand"/> that adds target.

@@ -4,7 +4,7 @@ namespace Hisaab.Client.Modules.Core.Target.View
     using Hisaab.Client.Common;
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     public partial class Targets : UserControl
     {

@@ -10,7 +10,7 @@ using Hisaab.Client.Common.BaseClasses;
 using Hisaab.Client.Common.Commands;
 using Hisaab.Client.Common.Services;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Hisaab.Common;
 
 namespace Hisaab.Client.Modules.Core.Target.ViewModel

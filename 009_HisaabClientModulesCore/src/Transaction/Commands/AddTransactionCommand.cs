@@ -7,7 +7,7 @@ using Hisaab.Client.Modules.Core.Transaction.ViewModel;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Client.Modules.Core.Transaction.Commands
 {

@@ -3,7 +3,7 @@ using System.Windows.Input;
 using Hisaab.Client.Common.Events;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Client.Modules.Core.Transaction.Commands
 {

@@ -10,7 +10,7 @@ using Hisaab.Client.Common;
 using Hisaab.Client.Common.BaseClasses;
 using Hisaab.Common;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
 {
