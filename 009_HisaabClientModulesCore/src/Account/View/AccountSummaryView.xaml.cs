@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using Hisaab.Client.Modules.Core.Account.ViewModel;
 
 namespace Hisaab.Client.Modules.Core.Account.View
 {
@@ -7,9 +8,15 @@ namespace Hisaab.Client.Modules.Core.Account.View
     /// </summary>
     public partial class AccountSummaryView : UserControl
     {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="AccountSummaryView"/> class.
+        /// </summary>
         public AccountSummaryView()
         {
-            // No DataContext is set here, so it is inherited from the parent or set elsewhere.
+            // A null account makes the view model skip loading, so this view shows no summary or
+            // monthly totals until its host gives it another DataContext (the accounts view does).
+            DataContext = new AccountSummaryViewModel(null);
+
             InitializeComponent();
         }
     }
