@@ -24,7 +24,7 @@ namespace Hisaab.Client.Modules.Core.Target.ViewModel
     /// Tab listing spending targets. While shown, it registers its add, edit, delete and refresh
     /// commands with the global target commands, so the ribbon buttons act on this list.
     /// </summary>
-    public class TargetsViewModel : TabViewModel
+    public class TargetsViewModel : TabViewModel, INavigationAware
     {
         #region Data Member
 
