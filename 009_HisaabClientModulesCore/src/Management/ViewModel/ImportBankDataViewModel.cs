@@ -162,14 +162,14 @@ namespace Hisaab.Client.Modules.Core.Management.ViewModel
         /// Loaded once on first read; tags added elsewhere later are not picked up while this view
         /// model lives.
         /// </summary>
-        public ObservableCollection<Tag> TagTypes
+        public ObservableCollection<Model.Tag> TagTypes
         {
             get
             {
                 if (_tagTypes == null)
                 {
-                    _tagTypes = new ObservableCollection<Tag>(
-                        _tagManager.List().Select(x => ObjectMapper.Map<Business.Entities.Tag, Tag>(x)));
+                    _tagTypes = new ObservableCollection<Model.Tag>(
+                        _tagManager.List().Select(x => ObjectMapper.Map<Business.Entities.Tag, Model.Tag>(x)));
                 }
 
                 return _tagTypes;
@@ -200,7 +200,7 @@ namespace Hisaab.Client.Modules.Core.Management.ViewModel
         #region Commands
 
         private ICommand _saveCommand;
-        private ObservableCollection<Tag> _tagTypes;
+        private ObservableCollection<Model.Tag> _tagTypes;
 
         public ICommand SaveCommand
         {
