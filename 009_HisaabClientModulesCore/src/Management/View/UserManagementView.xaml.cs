@@ -19,5 +19,20 @@ namespace Hisaab.Client.Modules.Core.Management.View
             // no injected dependencies.
             this.DataContext = new UserManagementBackstageViewModel();
         }
+
+        private void OnOldPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((UserManagementBackstageViewModel)this.DataContext).OldPassword = ((PasswordBox)sender).Password;
+        }
+
+        private void OnNewPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((UserManagementBackstageViewModel)this.DataContext).NewPassword = ((PasswordBox)sender).Password;
+        }
+
+        private void OnConfirmPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((UserManagementBackstageViewModel)this.DataContext).ConfirmPassword = ((PasswordBox)sender).Password;
+        }
     }
 }
