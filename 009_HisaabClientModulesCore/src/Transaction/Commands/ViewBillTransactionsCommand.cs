@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Input;
+using Hisaab.Client.Common;
 using Hisaab.Client.Common.Events;
 using Hisaab.Client.Modules.Core.Bill.ViewModel;
 using Hisaab.Client.Modules.Core.Transaction.ViewModel;
@@ -41,7 +42,7 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
             var region = ServiceLocator.Current.GetInstance<IRegionManager>();
             // The relative URI must match the name under which the transactions view is
             // registered.
-            var uri = new Uri(TransactionModule.TransactionsView, UriKind.Relative);
+            var uri = new Uri(TransactionModule.TransactionsName, UriKind.Relative);
             // Navigation is asynchronous; the tab switch is announced in NavigationCompleted.
             region.RequestNavigate(RegionNames.WorkspaceRegion, uri, NavigationCompleted);
         }

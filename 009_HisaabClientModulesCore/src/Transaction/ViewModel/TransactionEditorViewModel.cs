@@ -219,7 +219,7 @@ namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
             {
                 // Expense is the default. If Type is present but does not parse, Enum.TryParse
                 // sets type to the enum's default value, which may not be Expense.
-                var type = Client.Model.TransactionTypes.Expense;
+                var type = Client.Model.TransactionTypes.Expanse;
                 if(navigationContext.Parameters["Type"] != null)
                     Enum.TryParse(navigationContext.Parameters["Type"].ToString(), out type);
 
@@ -264,7 +264,7 @@ namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
         {
             var items = new List<KeyValuePair<TransactionTypes, string>>
                             {
-                                new KeyValuePair<TransactionTypes, string>(Client.Model.TransactionTypes.Expense, "Expanse"), 
+                                new KeyValuePair<TransactionTypes, string>(Client.Model.TransactionTypes.Expanse, "Expanse"), 
                                 new KeyValuePair<TransactionTypes, string>(Client.Model.TransactionTypes.Income, "Income")
                             };
             // Transfer is offered only when adding, never when editing an existing transaction.

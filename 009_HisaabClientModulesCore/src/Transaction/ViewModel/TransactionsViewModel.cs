@@ -15,6 +15,7 @@ using Hisaab.Client.Common.BaseClasses;
 using Hisaab.Client.Common.Services;
 using Hisaab.Client.Model;
 using Hisaab.Common;
+using TransactionTypes = Hisaab.Client.Model.TransactionTypes;
 using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
@@ -41,8 +42,8 @@ namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
         /// Newest transactions come first, ordered by date and time, until the user picks another
         /// sort.
         /// </summary>
-        private OrderByType _sortOrder = OrderByType.Desc;
-        private SortByType _sortBy = SortByType.DateTime;
+        private OrderByType _sortOrder = OrderByType.Descending;
+        private SortByType _sortBy = SortByType.Date;
         private int _filterAccountId;
         private int _filterMonth;
         private bool _showIncome;
