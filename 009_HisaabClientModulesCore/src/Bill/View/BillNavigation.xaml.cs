@@ -8,8 +8,6 @@ namespace Hisaab.Client.Modules.Core.Bill.View
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
     using System.Windows.Media.Effects;
-    using Hisaab.Client.Modules.Core.TransactionType.ViewModel;
-    using Hisaab.Client.Modules.Core.TransactionType.View;
 
     /// <summary>
     /// BillNavigation

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Hisaab.Business.Interfaces;
 using Hisaab.Client.Common.BaseClasses;
-using Hisaab.Client.Common.GenericClasses;
 using Hisaab.Client.Modules.Core.Properties;
 using Hisaab.Common;
 using Microsoft.Practices.Prism.Commands;
