@@ -39,13 +39,21 @@ namespace Hisaab.Client.Desktop
         }
 
         /// <summary>
-        /// The user's currency is set on the session before the shell is built, so views created
-        /// with it see the right symbol.
+        /// The login dialog comes first; without a logged-in user (cancelled or closed) the program
+        /// ends and there is no shell. The user's currency is set on the session before the shell
+        /// is built, so views created with it see the right symbol.
         /// </summary>
         protected override DependencyObject CreateShell()
         {
+            new Login().ShowDialog();
             ISession session = ServiceLocator.Current.GetInstance<ISession>();
             var userId = session.LoggedUser;
+            if (userId <= 0)
+            {
+                Application.Current.Shutdown();
+                return null;
+            }
+
             var currencySymbol = ServiceLocator.Current.GetInstance<IUserManager>().GetCurrencySymbol(userId);
             session.SetCurrency(currencySymbol);
             return new Shell();
@@ -71,6 +79,7 @@ namespace Hisaab.Client.Desktop
             base.InitializeShell();
             ServiceLocator.Current.GetInstance<ISession>().Theme = Themes.Light;
             Application.Current.MainWindow = (Window)this.Shell;
+            Application.Current.ShutdownMode = ShutdownMode.OnMainWindowClose;
             Application.Current.MainWindow.Show();
         }
 

@@ -4,6 +4,7 @@ namespace Hisaab.Client.Desktop.Commands
     using System.Diagnostics.Contracts;
     using System.Windows.Input;
     using Hisaab.Business.Interfaces;
+    using Hisaab.Client.Common.Services;
     using Hisaab.Client.Desktop.ViewModel;
     using Hisaab.Client.Model;
     using CommonServiceLocator;
@@ -31,7 +32,14 @@ namespace Hisaab.Client.Desktop.Commands
             _userManager = userManager;
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>
+        /// Raised whenever WPF requeries commands, so the button follows the user name as it is typed.
+        /// </summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
+        }
 
         public void Execute(object parameter)
         {
@@ -41,9 +49,10 @@ namespace Hisaab.Client.Desktop.Commands
                 var login = parameter as User;
                 var userId = _userManager.ValidateUser(login.UserName, login.Password);
                 // A negative id means the credentials were rejected; the view then stays open and
-                // nothing is reported.
+                // nothing is reported. A valid id goes to the session before the view closes.
                 if (userId >= 0)
                 {
+                    ServiceLocator.Current.GetInstance<ISession>().LoggedUser = userId;
                     _viewModel.CloseView();
                 }
             }

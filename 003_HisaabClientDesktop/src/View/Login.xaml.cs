@@ -1,6 +1,7 @@
 namespace Hisaab.Client.Desktop.View
 {
     using System.Windows;
+    using System.Windows.Controls;
     using Hisaab.Client.Desktop.ViewModel;
 
     public partial class Login 
@@ -21,5 +22,13 @@ namespace Hisaab.Client.Desktop.View
         }
 
         #endregion
+
+        /// <summary>
+        /// PasswordBox.Password cannot be bound, so each change is copied to the view model's user.
+        /// </summary>
+        private void OnPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((LoginViewModel)DataContext).User.Password = ((PasswordBox)sender).Password;
+        }
     }
 }

@@ -60,7 +60,7 @@ namespace Hisaab.Client.Desktop.ViewModel
             }
         }
 
-        public User User { get; set; }
+        public User User { get; set; } = new User();
 
         /// <summary>
         /// Falls back to the resource string on first read and caches it; setting null makes the

@@ -7,7 +7,7 @@ namespace Hisaab.Client.Common.Services
     /// </summary>
     public interface ISession
     {
-        int LoggedUser { get; }
+        int LoggedUser { get; set; }
 
         Themes Theme { get; set; }
 
