@@ -166,6 +166,8 @@ namespace Hisaab.Client.Modules.Core.Account.ViewModel
         {
             if (SelectedAccount == null)
                 return;
+            _accountManager.Delete(SelectedAccount.Map<Client.Model.Account, Business.Entities.Account>());
+            RefreshList(null);
         }
 
         public bool CanEditAccount()

@@ -57,6 +57,7 @@ namespace Hisaab.Client.Modules.Core.Management.ViewModel
             _session = session;
             // The message starts green, matching the success text set by OnUpdateOptions.
             MessageColor = Brushes.Green;
+            CurrencySymbol = new Currency { Symbol = _userManager.GetCurrencySymbol(_session.LoggedUser) };
         }
 
         public string Message
@@ -113,11 +114,12 @@ namespace Hisaab.Client.Modules.Core.Management.ViewModel
         }
 
         /// <summary>
-        /// Only sets the confirmation message; nothing is written through the user manager or
-        /// session here.
+        /// Saves the currency symbol for the logged-in user and uses it from now on.
         /// </summary>
         public void OnUpdateOptions()
         {
+            _userManager.SetCurrencySymbol(_session.LoggedUser, CurrencySymbol.Symbol);
+            _session.SetCurrency(CurrencySymbol.Symbol);
             Message = "Options saved successfully. You might need to restart application to get some setting applied.";
         }
     }

@@ -165,9 +165,9 @@ namespace Hisaab.Client.Modules.Core.Tag.ViewModel
         /// </returns>
         public bool CanSave()
         {
-            // Save is offered only for a changed tag with no validation error; SelectedTag must be
-            // set first, which OnNavigatedTo does.
-            return this.SelectedTag.Dirty && (string.IsNullOrWhiteSpace(this.SelectedTag.Error));
+            // Save is offered only for a changed tag with no validation error; until OnNavigatedTo
+            // sets SelectedTag there is nothing to save.
+            return this.SelectedTag != null && this.SelectedTag.Dirty && (string.IsNullOrWhiteSpace(this.SelectedTag.Error));
         }
 
         #endregion Public Members
@@ -196,6 +196,15 @@ namespace Hisaab.Client.Modules.Core.Tag.ViewModel
             // Cleared after loading so that setting the properties during mapping or construction
             // does not count as an edit; CanSave stays false until the user changes something.
             this.SelectedTag.Dirty = false;
+            // Any later edit marks the tag changed and has Save checked again.
+            this.SelectedTag.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName != "Dirty")
+                {
+                    this.SelectedTag.Dirty = true;
+                }
+                ((DelegateCommand)this.SaveCommand).RaiseCanExecuteChanged();
+            };
         }
 
         /// <summary>
