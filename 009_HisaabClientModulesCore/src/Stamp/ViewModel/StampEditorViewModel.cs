@@ -11,7 +11,7 @@ using Hisaab.Client.Modules.Core.Properties;
 using Hisaab.Common;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
-using CommonServiceLocator;
+using Microsoft.Practices.ServiceLocation;
 using Hisaab.Client.Model;
 
 namespace Hisaab.Client.Modules.Core.Stamp.ViewModel
