@@ -109,7 +109,7 @@ namespace Hisaab.Data
 				return -1;
 			var user =
 				this._database.Users.Where(
-					x => x.Name.Equals(username, StringComparison.InvariantCultureIgnoreCase) && x.Password.Equals(password))
+					x => x.Name.ToLower() == username.ToLower() && x.Password.Equals(password))
 					.SingleOrDefault();
 			if (user != null) {
 				return user.Id;
