@@ -6,6 +6,10 @@ using Hisaab.Business.Mapping;
 using Hisaab.Client.Mapping;
 using Hisaab.Common;
 using Hisaab.Data.InMemory;
+using Xunit;
+
+// The service locator and the mapping configuration are static, as in the program: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
