@@ -10,6 +10,8 @@ using LINQtoCSV;
 using Hisaab.Business.Parser;
 using Hisaab.Client.Common;
 using System.Diagnostics.Contracts;
+using System.IO;
+using System.Security.Cryptography;
 using Hisaab.Common.Wrappers;
 
 namespace Hisaab.Business
@@ -216,9 +218,18 @@ namespace Hisaab.Business
 
             using (var fs = _fileWrapper.OpenWrite(exportFileName))
             {
-                // Create a serializer and use it to serialize the data to the stream.
-                NetDataContractSerializer formatter = new NetDataContractSerializer();
-                formatter.Serialize(fs, exportData);
+                // The file starts with a new salt; the rest is encrypted with a key made from it and the password.
+                var salt = new byte[16];
+                new RNGCryptoServiceProvider().GetBytes(salt);
+                fs.Write(salt, 0, salt.Length);
+
+                using (var algorithm = CreateAlgorithm(password, salt))
+                using (var cs = new CryptoStream(fs, algorithm.CreateEncryptor(), CryptoStreamMode.Write))
+                {
+                    // Create a serializer and use it to serialize the data to the stream.
+                    NetDataContractSerializer formatter = new NetDataContractSerializer();
+                    formatter.Serialize(cs, exportData);
+                }
             }
         }
 
@@ -233,11 +244,39 @@ namespace Hisaab.Business
 
             using (var fs = _fileWrapper.OpenRead(importFileName))
             {
+                var salt = new byte[16];
+                fs.Read(salt, 0, salt.Length);
+
+                // Decrypt the whole file first, so that another password fails here.
+                var data = new MemoryStream();
+                using (var algorithm = CreateAlgorithm(password, salt))
+                using (var cs = new CryptoStream(fs, algorithm.CreateDecryptor(), CryptoStreamMode.Read))
+                {
+                    cs.CopyTo(data);
+                }
+                data.Position = 0;
+
                 // Read and deserialize contents from file.
                 var formatter = new NetDataContractSerializer();
-                importData = (BackupData) formatter.Deserialize(fs);
+                importData = (BackupData) formatter.Deserialize(data);
             }
             return importData;
+        }
+
+        /// <summary>
+        /// Creates the cipher whose key and IV are derived from the password and salt.
+        /// </summary>
+        /// <param name="password"></param>
+        /// <param name="salt"></param>
+        private static SymmetricAlgorithm CreateAlgorithm(string password, byte[] salt)
+        {
+            using (var key = new Rfc2898DeriveBytes(password ?? string.Empty, salt, 10000))
+            {
+                var algorithm = Aes.Create();
+                algorithm.Key = key.GetBytes(32);
+                algorithm.IV = key.GetBytes(16);
+                return algorithm;
+            }
         }
 
         /// <summary>

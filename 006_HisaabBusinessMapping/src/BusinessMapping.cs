@@ -68,8 +68,8 @@ namespace Hisaab.Business.Mapping
                 .ForMember(s => s.Transactions, o => o.Ignore());
 
             // Storage keeps a signed amount, and the business layer splits it into a positive
-            // amount plus a type. -250 becomes 250 Debit and 250 becomes 250 Credit. Zero is not
-            // below 0, so it maps to Credit. A transaction counts as a transfer only when
+            // amount plus a type. -250 becomes 250 Expanse and 250 becomes 250 Income. Zero is not
+            // below 0, so it maps to Income. A transaction counts as a transfer only when
             // RelatedTransactionId has a value above 0; null, 0 or a negative id gives false.
             this.CreateMap<Data.Entities.Transaction, Entities.Transaction>()
             .ForMember(s => s.TransactionId, o => o.MapFrom(d => d.Id))
@@ -86,8 +86,8 @@ namespace Hisaab.Business.Mapping
             .ForMember(s => s.RelatedTransactionId, o => o.MapFrom(d => d.RelatedTransactionId));
 
 
-            // Only Credit keeps its amount as is; every other type is negated. 250 Debit is stored
-            // as -250. A business amount that is already negative is not normalized, so -250 Debit
+            // Only Income keeps its amount as is; every other type is negated. 250 Expanse is stored
+            // as -250. A business amount that is already negative is not normalized, so -250 Expanse
             // would be stored as 250. IsTransferTransaction and the linked account and date are
             // not written back; the link rests on RelatedTransactionId alone.
             this.CreateMap<Entities.Transaction, Data.Entities.Transaction>()

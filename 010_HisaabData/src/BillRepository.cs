@@ -55,13 +55,14 @@ namespace Hisaab.Data
 
         public void Update(Bill entity)
         {
-            // Loads the tracked row and copies fields onto it so only these six fields change; any
+            // Loads the tracked row and copies fields onto it so only these seven fields change; any
             // other field on entity is ignored.
             var bill = BillFilter.Filter(_database.Bills, new Bill() { Id = entity.Id }).FirstOrDefault();
 
             if (bill != null)
             {
                 bill.Name = entity.Name;
+                bill.Amount = entity.Amount;
                 bill.DueDate = entity.DueDate;
                 bill.Paid = entity.Paid;
                 bill.Recurring = entity.Recurring;

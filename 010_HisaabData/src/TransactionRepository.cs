@@ -64,10 +64,12 @@ namespace Hisaab.Data {
                 transaction.Details = entity.Details;
                 transaction.Date = entity.Date;
                 // Tag links are rebuilt from scratch: old links are removed and only the incoming
-                // tags that exist are linked again.
+                // tags that exist are linked again. The incoming tags are read first, as entity may be
+                // the tracked row itself.
+                var tags = entity.Tags.ToList();
                 transaction.Tags.Clear();
                 
-                foreach(var tag in entity.Tags) {
+                foreach(var tag in tags) {
                     var t = _database.Tags.Where(x => x.Id == tag.Id).FirstOrDefault();
                     if (t != null) {
                         transaction.Tags.Add(t);

@@ -47,6 +47,9 @@ namespace Tests
 
             _data.ExportData(file, 1, "pw");
             _tags.Add(new Tag { Name = "Added after the backup", UserId = 1 });
+            Assert.ThrowsAny<Exception>(() => _data.ImportData(file, 1, "other"));
+            Assert.Contains(current, _accounts.List(new Account { UserId = 1 }).Select(a => a.AccountId));
+            Assert.Contains("Added after the backup", _tags.List(new Tag { UserId = 1 }).Select(t => t.Name));
             _data.ImportData(file, 1, "pw");
 
             var accounts = _accounts.List(new Account { UserId = 1 }).ToList();
@@ -98,13 +101,14 @@ namespace Tests
         }
 
         [Fact]
-        public void HsbcRowsKeepTheirSignAndADescriptionThatHeldACommaIsJoined()
+        public void HsbcRowsTakeTheirTypeFromTheSignAndADescriptionThatHeldACommaIsJoined()
         {
             var rows = _data.ImportBankData(File("hsbc.csv"), Banks.Hsbc).ToList();
 
             Assert.Equal(new[] { "TESCO LONDON", "INTEREST" }, rows.Select(t => t.Title));
             Assert.Equal(new[] { new DateTime(2026, 3, 2), new DateTime(2026, 3, 9) }, rows.Select(t => t.Date));
-            Assert.Equal(new[] { -12.5m, 3.1m }, rows.Select(t => t.Amount));
+            Assert.Equal(new[] { 12.5m, 3.1m }, rows.Select(t => t.Amount));
+            Assert.Equal("Expanse Income", string.Join(" ", rows.Select(t => t.TransactionType)));
         }
 
         [Fact]

@@ -202,11 +202,11 @@ namespace Tests
             var gas = bills.Add(new Bill { Name = "Gas", Amount = 45, DueDate = new DateTime(2027, 1, 10), Paid = false, Recurring = false, RecurringFequency = 0 });
             var tax = bills.Add(new Bill { Name = "Tax", Amount = 120, DueDate = new DateTime(2027, 4, 1), Paid = false });
 
-            bills.Update(new Bill { Id = gas, Name = "Gas", DueDate = new DateTime(2027, 2, 10), Paid = true, Recurring = true, RecurringFequency = 2 });
+            bills.Update(new Bill { Id = gas, Name = "Gas", Amount = 50, DueDate = new DateTime(2027, 2, 10), Paid = true, Recurring = true, RecurringFequency = 2 });
             bills.Delete(new Bill { Id = tax });
 
             var paid = bills.GetByName("Gas");
-            Assert.Equal(new object[] { gas, 45m, new DateTime(2027, 2, 10), true, true, 2 }, new object[] { paid.Id, paid.Amount, paid.DueDate, paid.Paid, paid.Recurring, paid.RecurringFequency });
+            Assert.Equal(new object[] { gas, 50m, new DateTime(2027, 2, 10), true, true, 2 }, new object[] { paid.Id, paid.Amount, paid.DueDate, paid.Paid, paid.Recurring, paid.RecurringFequency });
             Assert.Equal(new[] { "Gas" }, bills.List().Select(b => b.Name));
             Assert.Null(bills.GetById(tax));
         }

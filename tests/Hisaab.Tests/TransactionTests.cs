@@ -73,15 +73,17 @@ namespace Tests
         }
 
         [Fact]
-        public void RelatingTwoRowsLinksEachToTheOther()
+        public void RelatingTwoRowsLinksEachToTheOtherAndKeepsTheirTags()
         {
-            var first = Add("Out", 50, TransactionTypes.Expanse, new DateTime(2026, 3, 2));
-            var second = Add("In", 50, TransactionTypes.Income, new DateTime(2026, 3, 2), 2);
+            var first = Add("Out", 50, TransactionTypes.Expanse, new DateTime(2026, 3, 2), 1, _food);
+            var second = Add("In", 50, TransactionTypes.Income, new DateTime(2026, 3, 2), 2, _food, _rent);
 
             _transactions.RelateTransactions(first, second);
 
             Assert.Equal(second, _transactions.GetById(first).RelatedTransactionId);
             Assert.Equal(first, _transactions.GetById(second).RelatedTransactionId);
+            Assert.Equal(new[] { "Food" }, _transactions.GetTransactionDetails(first).Tags.Select(t => t.Name));
+            Assert.Equal(new[] { "Food", "Rent" }, _transactions.GetTransactionDetails(second).Tags.Select(t => t.Name).OrderBy(n => n));
         }
 
         [Fact]
@@ -100,6 +102,7 @@ namespace Tests
             Assert.Empty(Titles(Filter(expenses: false, income: false)));
             Assert.Equal(new[] { "First day", "Last day evening" }, _transactions.FilteredListByTag(Filter(), _food.TagId).Select(t => t.Title));
             Assert.Equal(new[] { "Other account" }, _transactions.FilteredListByTag(Filter(), _rent.TagId).Select(t => t.Title));
+            Assert.Equal(new[] { "First day", "Other account", "Last day evening" }, _transactions.FilteredListByTag(Filter(), 0).Select(t => t.Title));
             Assert.Equal(5, _transactions.FilteredList(new TransactionFilter { StartDate = DateTime.MinValue, EndDate = new DateTime(2026, 4, 1), IncludeExpanse = true, IncludeIncome = true }, null).Count());
         }
 

@@ -9,8 +9,8 @@ using LINQtoCSV;
 namespace Hisaab.Business.Parser
 {
     /// <summary>
-    /// Converts an HSBC statement CSV, which has no header row, into transactions. Amounts keep
-    /// their sign.
+    /// Converts an HSBC statement CSV, which has no header row, into transactions. The sign of an
+    /// amount sets its type, and the amount is stored unsigned.
     /// </summary>
     public class HsbcDataParser : IBankDataParser
     {
@@ -23,7 +23,8 @@ namespace Hisaab.Business.Parser
             var transactions = cc.Read<HsbcDataItem>(tempFileName,
                                                      new CsvFileDescription {SeparatorChar = ','});
             var result = transactions
-                .Select(dataItem => new Transaction {Date = dataItem.Date, Title = dataItem.Title, Amount = dataItem.Value})
+                .Select(dataItem => new Transaction {Date = dataItem.Date, Title = dataItem.Title, Amount = Math.Abs(dataItem.Value),
+                    TransactionType = dataItem.Value < 0 ? TransactionTypes.Expanse : TransactionTypes.Income})
                 .ToList();
 
             return result.ToList();

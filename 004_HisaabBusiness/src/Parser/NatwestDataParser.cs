@@ -39,14 +39,14 @@ namespace Hisaab.Business.Parser
 
             var transactions = cc.Read<NatwestDataItem>(tempFileName,
                                                         new CsvFileDescription {SeparatorChar = ',', FirstLineHasColumnNames = true});
-            // A non-negative Value becomes a Debit and a negative one a Credit, and Amount is
-            // always stored unsigned; for example -12.50 is saved as Credit 12.50.
+            // A negative Value (money out) becomes an Expanse and a non-negative one an Income, and
+            // Amount is always stored unsigned; for example -12.50 is saved as Expanse 12.50.
             var result = transactions
                 .Select(dataItem => new Transaction
                 {
                     Date = dataItem.Date,
                     Amount = Math.Abs(dataItem.Value),
-                    TransactionType = dataItem.Value >= 0 ? TransactionTypes.Expanse : TransactionTypes.Income,
+                    TransactionType = dataItem.Value < 0 ? TransactionTypes.Expanse : TransactionTypes.Income,
                     Title = dataItem.Description,
                     Account = GetAccountIdFromAccountNumber(dataItem.AccountNumber)
                 })

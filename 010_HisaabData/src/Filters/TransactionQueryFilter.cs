@@ -32,8 +32,12 @@ namespace Hisaab.Data.Filters {
             return query.Where(x => x.Date < dayAfterEnd);
         }
 
+        /// <summary>
+        /// Keeps the rows with the tag; a tag id of 0 keeps every row.
+        /// </summary>
         public static IQueryable<Transaction> FilterByTag(this IQueryable<Transaction> query, int tagId) {
-            return query.Where(x => x.Tags.Any(t => t.Id == tagId));
+            if (tagId != 0) query = query.Where(x => x.Tags.Any(t => t.Id == tagId));
+            return query;
         }
 
         /// <summary>
