@@ -167,7 +167,7 @@ namespace Hisaab.Client.Modules.Core.Tag.ViewModel
         {
             // Save is offered only for a changed tag with no validation error; until OnNavigatedTo
             // sets SelectedTag there is nothing to save.
-            return this.SelectedTag != null && this.SelectedTag.Dirty && (string.IsNullOrWhiteSpace(this.SelectedTag.Error));
+            return this.SelectedTag != null && this.SelectedTag.Dirty && (string.IsNullOrWhiteSpace(this.SelectedTag["Name"]));
         }
 
         #endregion Public Members
