@@ -24,7 +24,10 @@ namespace Hisaab.Client.Common.BaseClasses
                 if (value != _isActive)
                 {
                     Set(ref _isActive, value, "IsActive");
-                    IsActiveChanged?.Invoke(this, EventArgs.Empty);
+                    if (IsActiveChanged != null)
+                    {
+                        IsActiveChanged(this, EventArgs.Empty);
+                    }
                 }
             }
         }

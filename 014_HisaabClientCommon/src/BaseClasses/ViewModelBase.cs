@@ -23,7 +23,14 @@ namespace Hisaab.Client.Common.BaseClasses
 
         public virtual void RaisePropertyChangedEvent(string propertyName)
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            if (PropertyChanged == null)
+            {
+                return;
+            }
+
+            var args = new PropertyChangedEventArgs(propertyName);
+
+            PropertyChanged(this, args);
         }
 
         /// <summary>
@@ -31,16 +38,31 @@ namespace Hisaab.Client.Common.BaseClasses
         /// </summary>
         public virtual void CloseView()
         {
-            var window = Application.Current?.Windows.OfType<Window>().FirstOrDefault(w => w.DataContext == this);
-            window?.Close();
+            if (Application.Current == null)
+            {
+                return;
+            }
+
+            var window = Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.DataContext == this);
+            if (window != null)
+            {
+                window.Close();
+            }
         }
 
         protected void RaisePropertyChangingEvent(string propertyName)
         {
-            PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
+            if (PropertyChanging == null)
+            {
+                return;
+            }
+
+            var args = new PropertyChangingEventArgs(propertyName);
+
+            PropertyChanging(this, args);
         }
 
-        private protected void Set<T>(ref T field, T value, string propertyName)
+        protected void Set<T>(ref T field, T value, string propertyName)
         {
             RaisePropertyChangingEvent(propertyName);
             field = value;
