@@ -7,9 +7,14 @@ namespace Hisaab.Client.Common
     /// </summary>
     public static class GlobalCommands
     {
+        private static readonly CompositeCommand RefreshCommand = new CompositeCommand();
+
         /// <summary>
         /// Refreshes every view that registered its refresh command.
         /// </summary>
-        public static CompositeCommand Refresh { get; } = new CompositeCommand();
+        public static CompositeCommand Refresh
+        {
+            get { return RefreshCommand; }
+        }
     }
 }

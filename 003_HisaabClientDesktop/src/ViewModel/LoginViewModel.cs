@@ -24,6 +24,15 @@ namespace Hisaab.Client.Desktop.ViewModel
 
         #endregion
 
+        #region Constructors
+
+        public LoginViewModel()
+        {
+            this.User = new User();
+        }
+
+        #endregion
+
         #region Public Properties
 
         /// <summary>
@@ -60,7 +69,7 @@ namespace Hisaab.Client.Desktop.ViewModel
             }
         }
 
-        public User User { get; set; } = new User();
+        public User User { get; set; }
 
         /// <summary>
         /// Falls back to the resource string on first read and caches it; setting null makes the

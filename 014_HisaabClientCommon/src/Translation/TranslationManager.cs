@@ -5,11 +5,16 @@ namespace Hisaab.Client.Common.Translation
     /// </summary>
     public class TranslationManager
     {
+        private static readonly TranslationManager SharedInstance = new TranslationManager();
+
         private TranslationManager()
         {
         }
 
-        public static TranslationManager Instance { get; } = new TranslationManager();
+        public static TranslationManager Instance
+        {
+            get { return SharedInstance; }
+        }
 
         public ITranslationProvider TranslationProvider { get; set; }
     }
