@@ -1,8 +1,8 @@
+using System.Collections.Generic;
+using AutoMapper;
+
 namespace Hisaab.Common
 {
-    using System.Collections.Generic;
-    using AutoMapper;
-
     /// <summary>
     /// Maps objects through the static AutoMapper configuration built from every profile added so
     /// far. A null source maps to null.
