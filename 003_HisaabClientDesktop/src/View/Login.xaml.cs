@@ -23,6 +23,8 @@ namespace Hisaab.Client.Desktop.View
 
         #endregion
 
+        #region Private Methods
+
         /// <summary>
         /// PasswordBox.Password cannot be bound, so each change is copied to the view model's user.
         /// </summary>
@@ -30,5 +32,7 @@ namespace Hisaab.Client.Desktop.View
         {
             ((LoginViewModel)DataContext).User.Password = ((PasswordBox)sender).Password;
         }
+
+        #endregion
     }
 }
