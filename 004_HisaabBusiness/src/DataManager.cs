@@ -218,9 +218,13 @@ namespace Hisaab.Business
 
             using (var fs = _fileWrapper.OpenWrite(exportFileName))
             {
-                // The file starts with a new salt; the rest is encrypted with a key made from it and the password.
+                // The file starts with a new salt; the rest is encrypted with a key made from it and
+                // the password.
                 var salt = new byte[16];
-                new RNGCryptoServiceProvider().GetBytes(salt);
+                using (var random = new RNGCryptoServiceProvider())
+                {
+                    random.GetBytes(salt);
+                }
                 fs.Write(salt, 0, salt.Length);
 
                 using (var algorithm = CreateAlgorithm(password, salt))
