@@ -96,9 +96,8 @@ namespace Hisaab.Business
         }
 
         /// <summary>
-        /// The running total is captured by a lazy Select, so each new enumeration keeps adding to
-        /// the last value. For months of 10 and 5, the first pass gives 10, 15 and a second pass
-        /// gives 25, 30.
+        /// The running total is worked out once, so every enumeration gives the same values. For
+        /// months of 10 and 5, each pass gives 10, 15.
         /// </summary>
         public IEnumerable<AccountMonthlyTotal> GetMonthlyBalanceSummary(int accountId, int userId)
         {
@@ -110,7 +109,7 @@ namespace Hisaab.Business
                 var data = ObjectMapper.Map<Data.Entities.AccountMonthlyTotal, AccountMonthlyTotal>(x);
                 data.CumulativeTotal = cumulativeTotal += data.MonthlyTotal;
                 return data;
-            });
+            }).ToList();
         }
 
         public IEnumerable<KeyValue<Entities.Account, decimal>> GetAccountTotals(int userId)
@@ -125,8 +124,8 @@ namespace Hisaab.Business
         }
 
         /// <summary>
-        /// A fresh cumulative total is started for each account, but every sequence is lazy and
-        /// shares the double counting on re-enumeration that GetMonthlyBalanceSummary has.
+        /// A fresh cumulative total is started for each account and worked out once, as in
+        /// GetMonthlyBalanceSummary.
         /// </summary>
         public IEnumerable<KeyValue<Entities.Account, IEnumerable<AccountMonthlyTotal>>> GetAllAccountBalance(int userId)
         {
@@ -150,7 +149,7 @@ namespace Hisaab.Business
                     var monthlyTotal = ObjectMapper.Map<Data.Entities.AccountMonthlyTotal, AccountMonthlyTotal>(x);
                     monthlyTotal.CumulativeTotal = cumulativeTotal += monthlyTotal.MonthlyTotal;
                     return monthlyTotal;
-                });
+                }).ToList();
 
                 data.Add(new KeyValue<Entities.Account, IEnumerable<AccountMonthlyTotal>>
                 {

@@ -78,9 +78,15 @@ namespace Hisaab.Business
             var importData = ReadImportFile(importFileName, password);
             if (importData != null)
             {
-                EraseExistingData(userId);
+                // The old data comes back if the import fails part way.
+                using (var scope = new System.Transactions.TransactionScope(System.Transactions.TransactionScopeOption.Required,
+                                                                            System.Transactions.TransactionManager.MaximumTimeout))
+                {
+                    EraseExistingData(userId);
 
-                InsertImportedData(importData, userId);
+                    InsertImportedData(importData, userId);
+                    scope.Complete();
+                }
             }
         }
 

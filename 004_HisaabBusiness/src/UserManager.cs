@@ -85,7 +85,7 @@ namespace Hisaab.Business
 
             var user = _userRepository.FindById(userId);
 
-            if (user.Password.Equals(oldPassword))
+            if (user != null && user.Password.Equals(oldPassword))
             {
                 // Passwords matched.
                 user.Password = newPassword;

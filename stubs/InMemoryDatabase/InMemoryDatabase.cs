@@ -1,7 +1,8 @@
 // Stand-in for SQL Server and its Entity Framework 4 provider (neither runs here): an IDatabase
 // whose sets are in-memory IObjectSet<T>s. SaveChanges gives new rows the next Id of their set,
 // removes deleted rows, deletes an account's transactions (and a transaction's vehicle costs)
-// with it as the schema's cascades do, and keeps both sides of Transaction-Tag in step.
+// with it as the schema's cascades do, and keeps both sides of Transaction-Tag in step. Rows saved
+// in an ambient transaction that is not completed are put back as they were, as SQL Server does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,8 +36,16 @@ namespace Hisaab.Data.InMemory
         public IObjectSet<Target> Targets { get { return _targets; } }
         public IObjectSet<Bill> Bills { get { return _bills; } }
 
+        private System.Transactions.Transaction _enlisted;
+
         public int SaveChanges()
         {
+            var ambient = System.Transactions.Transaction.Current;
+            if (ambient != null && !ambient.Equals(_enlisted))
+            {
+                _enlisted = ambient;
+                ambient.EnlistVolatile(new Undo(this), System.Transactions.EnlistmentOptions.None);
+            }
             foreach (var account in _accounts.Deleted)
             {
                 foreach (var transaction in _transactions.Where(t => t.Account == account.Id))
@@ -60,6 +69,12 @@ namespace Hisaab.Data.InMemory
             }
             var written = _accounts.Save() + _accountTypes.Save() + _tags.Save() + _transactions.Save() + _vehicles.Save()
                           + _vehicleTransactions.Save() + _users.Save() + _targets.Save() + _bills.Save();
+            Link();
+            return written;
+        }
+
+        private void Link()
+        {
             foreach (var tag in _tags)
             {
                 var linked = _transactions.Where(t => t.Tags.Contains(tag)).ToList();
@@ -72,7 +87,35 @@ namespace Hisaab.Data.InMemory
                     tag.Transactions.Add(transaction);
                 }
             }
-            return written;
+        }
+
+        /// <summary>
+        /// Keeps every set as it stands when a transaction first saves, and puts it back if that
+        /// transaction rolls back.
+        /// </summary>
+        private class Undo : System.Transactions.IEnlistmentNotification
+        {
+            private readonly InMemoryDatabase _database;
+            private readonly List<Action> _restores;
+
+            public Undo(InMemoryDatabase database)
+            {
+                _database = database;
+                _restores = new List<Action> { database._accounts.Keep(), database._accountTypes.Keep(), database._tags.Keep(),
+                    database._transactions.Keep(), database._vehicles.Keep(), database._vehicleTransactions.Keep(),
+                    database._users.Keep(), database._targets.Keep(), database._bills.Keep() };
+            }
+
+            public void Prepare(System.Transactions.PreparingEnlistment enlistment) { enlistment.Prepared(); }
+            public void Commit(System.Transactions.Enlistment enlistment) { enlistment.Done(); }
+            public void InDoubt(System.Transactions.Enlistment enlistment) { enlistment.Done(); }
+
+            public void Rollback(System.Transactions.Enlistment enlistment)
+            {
+                _restores.ForEach(restore => restore());
+                _database.Link();
+                enlistment.Done();
+            }
         }
 
         /// <summary>
@@ -129,6 +172,26 @@ namespace Hisaab.Data.InMemory
         public void Detach(T entity)
         {
             _rows.Remove(entity);
+        }
+
+        /// <summary>
+        /// Keeps the saved rows and their plain values, and returns what puts them back.
+        /// </summary>
+        internal Action Keep()
+        {
+            var columns = typeof(T).GetProperties().Where(p => p.CanWrite && (p.PropertyType.IsValueType || p.PropertyType == typeof(string))).ToList();
+            var kept = _rows.ToDictionary(row => row, row => columns.Select(c => c.GetValue(row)).ToList());
+            return () =>
+            {
+                _rows.Clear();
+                _added.Clear();
+                Deleted.Clear();
+                foreach (var row in kept)
+                {
+                    for (var i = 0; i < columns.Count; i++) columns[i].SetValue(row.Key, row.Value[i]);
+                    _rows.Add(row.Key);
+                }
+            };
         }
 
         internal int Save()

@@ -48,6 +48,11 @@ namespace Tests
             _data.ExportData(file, 1, "pw");
             _tags.Add(new Tag { Name = "Added after the backup", UserId = 1 });
             Assert.ThrowsAny<Exception>(() => _data.ImportData(file, 1, "other"));
+            var untagged = ((DataManager)_data).ExportToBackupData(1);
+            untagged.Tags.Clear();
+            var broken = Path.GetTempFileName();
+            ((DataManager)_data).WriteExportFile(broken, untagged, "pw");
+            Assert.ThrowsAny<Exception>(() => _data.ImportData(broken, 1, "pw"));
             Assert.Contains(current, _accounts.List(new Account { UserId = 1 }).Select(a => a.AccountId));
             Assert.Contains("Added after the backup", _tags.List(new Tag { UserId = 1 }).Select(t => t.Name));
             _data.ImportData(file, 1, "pw");

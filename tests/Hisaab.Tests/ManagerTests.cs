@@ -80,7 +80,7 @@ namespace Tests
             Spend(id, 20, new DateTime(2026, 3, 9));
             Spend(savings, 70, new DateTime(2026, 2, 1), TransactionTypes.Income);
 
-            var months = accounts.GetMonthlyBalanceSummary(id, 1).ToList();
+            var months = accounts.GetMonthlyBalanceSummary(id, 1);
             var all = accounts.GetAllAccountBalance(1).ToList();
             var totals = accounts.GetAccountTotals(1).ToList();
 
@@ -88,6 +88,8 @@ namespace Tests
             Assert.Equal(new[] { -30m, 80m }, months.Select(m => m.MonthlyTotal));
             Assert.Equal(new[] { -30m, 50m }, months.Select(m => m.CumulativeTotal));
             Assert.Equal(new[] { "Current", "Savings" }, all.Select(a => a.Key.Name));
+            Assert.Equal(new[] { -30m, 50m }, all[0].Value.Select(m => m.CumulativeTotal));
+            // A second pass over the same sequence gives the same running totals.
             Assert.Equal(new[] { -30m, 50m }, all[0].Value.Select(m => m.CumulativeTotal));
             Assert.Equal(new[] { 70m }, all[1].Value.Select(m => m.CumulativeTotal));
             Assert.Equal(new[] { "Current:50", "Savings:70" }, totals.Select(t => t.Key.Name + ":" + t.Value.ToString("0")));

@@ -26,6 +26,7 @@ namespace Hisaab.Business.Parser
                 .Select(dataItem => new Transaction {Date = dataItem.Date, Title = dataItem.Title, Amount = Math.Abs(dataItem.Value),
                     TransactionType = dataItem.Value < 0 ? TransactionTypes.Expanse : TransactionTypes.Income})
                 .ToList();
+            File.Delete(tempFileName);
 
             return result.ToList();
         }

@@ -51,6 +51,7 @@ namespace Hisaab.Business.Parser
                     Account = GetAccountIdFromAccountNumber(dataItem.AccountNumber)
                 })
                 .ToList();
+            File.Delete(tempFileName);
 
             return result.ToList();
         }
