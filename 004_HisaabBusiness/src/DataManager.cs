@@ -210,6 +210,33 @@ namespace Hisaab.Business
         };
 
         /// <summary>
+        /// Binds the type names in a backup file to the types that a backup is made of, and refuses
+        /// any other type, so that a changed file can build nothing else.
+        /// </summary>
+        private class BackupBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                // The serializer writes "0" for the core library, where the generic lists live.
+                var type = Type.GetType(assemblyName == "0" ? typeName : typeName + ", " + assemblyName, true);
+                if (!IsBackupType(type))
+                {
+                    throw new SerializationException("A backup does not hold " + typeName);
+                }
+                return type;
+            }
+
+            private static bool IsBackupType(Type type)
+            {
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                {
+                    return IsBackupType(type.GetGenericArguments()[0]);
+                }
+                return type == typeof(BackupData) || type == typeof(AccountEx) || type.Assembly == typeof(Account).Assembly;
+            }
+        }
+
+        /// <summary>
         /// Exports data to given file.
         /// </summary>
         /// <param name="exportFileName"></param>
@@ -266,8 +293,8 @@ namespace Hisaab.Business
                 }
                 data.Position = 0;
 
-                // Read and deserialize contents from file.
-                var formatter = new NetDataContractSerializer();
+                // Read and deserialize contents from file, letting it name only the backup's own types.
+                var formatter = new NetDataContractSerializer { Binder = new BackupBinder() };
                 importData = (BackupData) formatter.Deserialize(data);
             }
             return importData;
