@@ -179,9 +179,9 @@ namespace Hisaab.Client.Model
                         }
                         break;
                     case "ExpiryDate":
-                        // Fails when expiry falls after the due date; when either date is null the
+                        // Fails when expiry falls before the due date; when either date is null the
                         // comparison is false and the column passes.
-                        if ( this.ExpiryDate.HasValue && this.ExpiryDate > this.DueDate)
+                        if ( this.ExpiryDate.HasValue && this.ExpiryDate < this.DueDate)
                         {
                             message = "Expiry date should be later than due date.";
                         }

@@ -78,6 +78,7 @@ namespace Hisaab.Client.Model
                 }
                 else
                 {
+                    _error = string.Empty;
                     return string.Empty;
                 }
                 

@@ -211,6 +211,10 @@ namespace Tests
             Assert.Equal(new object[] { gas, 50m, new DateTime(2027, 2, 10), true, true, 2 }, new object[] { paid.Id, paid.Amount, paid.DueDate, paid.Paid, paid.Recurring, paid.RecurringFequency });
             Assert.Equal(new[] { "Gas" }, bills.List().Select(b => b.Name));
             Assert.Null(bills.GetById(tax));
+            var edited = new Hisaab.Client.Model.Bill { DueDate = new DateTime(2027, 2, 10), ExpiryDate = new DateTime(2027, 3, 10) };
+            Assert.Null(edited["ExpiryDate"]);
+            edited.ExpiryDate = new DateTime(2027, 1, 10);
+            Assert.NotNull(edited["ExpiryDate"]);
         }
 
         [Fact]
