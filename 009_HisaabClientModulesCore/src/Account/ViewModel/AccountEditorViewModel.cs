@@ -162,11 +162,12 @@ namespace Hisaab.Client.Modules.Core.Account.ViewModel
         public void SaveAccount()
         {
             // New accounts are stamped with the logged-in user before Add; an update keeps the
-            // stored user.
+            // stored user. Once added, the account keeps its new id and the next save updates it.
             if (IsNewAccount)
             {
                 SelectedAccount.UserId = _session.LoggedUser;
-                _accountManager.Add(ObjectMapper.Map<Hisaab.Client.Model.Account, Hisaab.Business.Entities.Account>(SelectedAccount));
+                SelectedAccount.AccountId = _accountManager.Add(ObjectMapper.Map<Hisaab.Client.Model.Account, Hisaab.Business.Entities.Account>(SelectedAccount));
+                IsNewAccount = false;
             }
             else
                 _accountManager.Update(ObjectMapper.Map<Hisaab.Client.Model.Account, Hisaab.Business.Entities.Account>(SelectedAccount));

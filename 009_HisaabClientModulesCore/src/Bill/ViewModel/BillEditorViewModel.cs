@@ -71,10 +71,11 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
 				return;
 
 			// New bills go through Add and existing ones through Update, both mapped back to
-			// business entities.
+			// business entities. An added bill keeps its new id, so the next save updates it.
 			if (IsNewTarget)
 			{
-				_billManager.Add(ObjectMapper.Map<Model.Bill, Business.Entities.Bill>(SelectedBill));
+				SelectedBill.Id = _billManager.Add(ObjectMapper.Map<Model.Bill, Business.Entities.Bill>(SelectedBill));
+				IsNewTarget = false;
 			}
 			else
 			{

@@ -147,9 +147,11 @@ namespace Hisaab.Client.Modules.Core.Tag.ViewModel
             if (IsNewTag)
             {
                 // A new tag is stamped with the logged-in user before mapping, so the business
-                // entity carries the owner; updates keep the owner already loaded.
+                // entity carries the owner; updates keep the owner already loaded. Once added,
+                // the tag keeps its new id and the next save updates it.
                 this.SelectedTag.UserId = this._session.LoggedUser;
-                this._tagManager.Add(ObjectMapper.Map<Model.Tag, Business.Entities.Tag>(this.SelectedTag));
+                this.SelectedTag.TagId = this._tagManager.Add(ObjectMapper.Map<Model.Tag, Business.Entities.Tag>(this.SelectedTag));
+                this.IsNewTag = false;
             }
             else
             {

@@ -202,10 +202,11 @@ namespace Hisaab.Client.Modules.Core.Target.ViewModel
             }
 
             // The flag chosen during navigation decides between Add and Update, so an edited
-            // target is never added twice.
+            // target is never added twice; an added target keeps its new id and is then updated.
             if (IsNewTarget)
             {
-                _targetManager.Add(ObjectMapper.Map<Model.Target,Hisaab.Business.Entities.Target>(SelectedTarget));
+                SelectedTarget.Id = _targetManager.Add(ObjectMapper.Map<Model.Target,Hisaab.Business.Entities.Target>(SelectedTarget));
+                IsNewTarget = false;
             }
             else
             {
