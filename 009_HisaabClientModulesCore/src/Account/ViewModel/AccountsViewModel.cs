@@ -30,6 +30,7 @@ namespace Hisaab.Client.Modules.Core.Account.ViewModel
         private AccountSummaryViewModel _summaryViewModel;
         private Client.Model.Account _selectedAccount;
         private ObservableCollection<Client.Model.Account> _accounts;
+        private ICommand _addCommand;
         private ICommand _editCommand;
         private ICommand _deleteCommand;
         private ICommand _closeCommand;
@@ -193,9 +194,10 @@ namespace Hisaab.Client.Modules.Core.Account.ViewModel
             var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             regionManager.RequestNavigate("RibbonRegion", new Uri("AccountsTab", UriKind.Relative));
 
-            // A new AddAccountCommand is registered on every navigation to this view and is never
-            // unregistered here, so the composite gains one more child each time.
-            AccountGlobalCommands.AddAccount.RegisterCommand(new AddAccountCommand());
+            // A new AddAccountCommand is registered on every navigation to this view; the field
+            // keeps it for the matching unregister in OnNavigatedFrom.
+            _addCommand = new AddAccountCommand();
+            AccountGlobalCommands.AddAccount.RegisterCommand(_addCommand);
             AccountGlobalCommands.EditAccount.RegisterCommand(EditCommand);
             AccountGlobalCommands.DeleteAccount.RegisterCommand(DeleteCommand);
         }
@@ -210,6 +212,7 @@ namespace Hisaab.Client.Modules.Core.Account.ViewModel
 
         public void OnNavigatedFrom(NavigationContext navigationContext)
         {
+            AccountGlobalCommands.AddAccount.UnregisterCommand(_addCommand);
             AccountGlobalCommands.EditAccount.UnregisterCommand(EditCommand);
             AccountGlobalCommands.DeleteAccount.UnregisterCommand(DeleteCommand);
         }
