@@ -48,13 +48,12 @@ namespace Hisaab.Client.Modules.Core.Tag.Commands
 		#endregion
 
 		/// <summary>
-		/// Even for tags, the payload is "AccountsTab", the same one the transaction and target
-		/// commands send.
+		/// The payload is "TagsTab", the ribbon tab of the view navigated to.
 		/// </summary>
 		private void NavigationCompleted(NavigationResult result)
 		{
 			if (result.Result != null && (bool)result.Result)
-				ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<NavigationCompletedEvent>().Publish("AccountsTab");
+				ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<NavigationCompletedEvent>().Publish(TagModule.TagsTab);
 		}
 	}
 }

@@ -36,13 +36,13 @@ namespace Hisaab.Client.Modules.Core.Target.Commands
 		#endregion
 
 		/// <summary>
-		/// Publishes "AccountsTab" only after a successful navigation. A null or false result
+		/// Publishes "TargetsTab" only after a successful navigation. A null or false result
 		/// publishes nothing.
 		/// </summary>
 		private void NavigationCompleted(NavigationResult result)
 		{
 			if(result.Result!=null && (bool)result.Result)
-				ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<NavigationCompletedEvent>().Publish("AccountsTab");
+				ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<NavigationCompletedEvent>().Publish(TargetModule.TargetsTabName);
 		}
 	}
 }

@@ -37,12 +37,12 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
 
 		/// <summary>
 		/// Result is nullable, so the null check must come first. Only a navigation that succeeded
-		/// publishes "AccountsTab" to the listeners of NavigationCompletedEvent.
+		/// publishes "TransactionsTab" to the listeners of NavigationCompletedEvent.
 		/// </summary>
 		private void NavigationCompleted(NavigationResult result)
 		{
 			if (result.Result != null && (bool) result.Result)
-				ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<NavigationCompletedEvent>().Publish("AccountsTab");
+				ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<NavigationCompletedEvent>().Publish(TransactionModule.TransactionsTab);
 		}
 	}
 }
