@@ -111,7 +111,8 @@ namespace Hisaab.Client.Modules.Core.Stamp.ViewModel
 		public void Save()
 		{
 			// Both casts run on the same item; Save only proceeds when it is a
-			// Business.Entities.Stamp, and the later ID lookups use the Model.Stamp cast.
+			// Business.Entities.Stamp, and the later ID lookups use the Model.Stamp cast, which is
+			// null for a new stamp, so the list's selection is then left as it is.
 			var stamp = EditingItem as Business.Entities.Stamp;
 			var stampModel = EditingItem as Model.Stamp;
 			// An empty or whitespace name leaves the dialog open with a message and writes
@@ -146,7 +147,7 @@ namespace Hisaab.Client.Modules.Core.Stamp.ViewModel
 			{
 				viewModel.RefreshList();
 
-				if (viewModel.SelectedStampModel != null && viewModel.SelectedStampModel.StampID != stampModel.StampID)
+				if (viewModel.SelectedStampModel != null && stampModel != null && viewModel.SelectedStampModel.StampID != stampModel.StampID)
 					viewModel.SelectedStampModel = viewModel.StampsList.Find(x => x.StampID == stampModel.StampID);
 			}
 			// Published after the save so listeners read the stored values.
