@@ -88,9 +88,6 @@ namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
             // Minus one means no account is chosen, so the first refresh takes the tag branch of
             // RefreshList.
             SelectedQueryAccount = -1;
-
-            // Registered with the global refresh here and unregistered in OnNavigatedFrom.
-            GlobalCommands.Refresh.RegisterCommand(RefreshCommand);
         }
 
         #endregion
@@ -547,6 +544,10 @@ namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
         /// <param name="navigationContext">The navigation context.</param>
         public void OnNavigatedTo(NavigationContext navigationContext)
         {
+            // Registered with the global refresh on each navigation to this view, reused or new,
+            // and unregistered in OnNavigatedFrom.
+            GlobalCommands.Refresh.RegisterCommand(RefreshCommand);
+
             var accountId = navigationContext.Parameters["ID"];
             var tagId = navigationContext.Parameters["TagId"];
 
