@@ -50,8 +50,8 @@ namespace Hisaab.Client.Model
 
 
         /// <summary>
-        /// Setter exists, unlike the other models. The indexer sets Error only on failure, so an
-        /// earlier message stays after the field is fixed.
+        /// Setter exists, unlike the other models. The indexer sets Error on every query, to the
+        /// failure message or to an empty string, so it holds the result for the last column asked.
         /// </summary>
         public string Error
         {
