@@ -133,8 +133,7 @@ namespace Hisaab.Client.Model
         {
             get
             {
-                string validationMessage = string.Empty;
-                return validationMessage;
+                return string.Empty;
             }
         }
 
