@@ -22,8 +22,8 @@ namespace Hisaab.Client.Mapping
                 .ForMember(s => s.AccountNumber, o => o.MapFrom(d => d.AccountNumber))
                 .ForMember(s => s.Dirty, o => o.Ignore());
 
-            // No Dirty entry is needed in this direction. The assertion at the end would reject
-            // any business entity member left unmapped here.
+            // No Dirty entry is needed in this direction. The assertion in ObjectMapper.AddProfile
+            // would reject any business entity member left unmapped here.
             this.CreateMap<Hisaab.Client.Model.Account, Hisaab.Business.Entities.Account>()
                 .ForMember(s => s.AccountId, o => o.MapFrom(d => d.AccountId))
                 .ForMember(s => s.AccountType, o => o.MapFrom(d => d.AccountType))
