@@ -12,8 +12,8 @@ namespace Hisaab.Data.Interfaces
         /// </summary>
         IEnumerable<Transaction> QueryBetweenDates(Transaction filter, DateTime startDate, DateTime endDate, SortByType sortBy, OrderByType orderBy, Func<Transaction, bool> additionalFilter);
         /// <summary>
-        /// Same in-memory filtering applies to func here.
+        /// Same in-memory filtering applies to additionalFilter here.
         /// </summary>
-        IEnumerable<Transaction> QueryBetweenDatesByTag(int tagId, DateTime startDate, DateTime endDate, SortByType sortBy, OrderByType orderBy, Func<Transaction, bool> func);
+        IEnumerable<Transaction> QueryBetweenDatesByTag(int tagId, DateTime startDate, DateTime endDate, SortByType sortBy, OrderByType orderBy, Func<Transaction, bool> additionalFilter);
     }
 }
