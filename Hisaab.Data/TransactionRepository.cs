@@ -92,8 +92,8 @@ namespace Hisaab.Data {
         }
 
         public IEnumerable<Transaction> QueryBetweenDates(Transaction filter, DateTime startDate, DateTime endDate, SortByType sortBy, OrderByType orderBy, Func<Transaction,bool> additionalFilter) {
-            // The extra condition is a Func, not an expression, so from here on filtering,
-            // ordering and paging run in memory over every transaction returned by BetweenDates;
+            // The extra condition is a Func, not an expression, so from here on filtering and
+            // ordering run in memory over every transaction returned by BetweenDates;
             // AsQueryable only lets OrderTransactions accept the in-memory sequence.
             var filteredQuery = _database.Transactions
                 .BetweenDates(filter, startDate, endDate)
