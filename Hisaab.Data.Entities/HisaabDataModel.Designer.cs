@@ -20,7 +20,7 @@ namespace Hisaab.Data.Entities
         /// <summary>
         /// Initializes a new HisaabDataModel object using the connection string found in the 'HisaabDataModel' section of the application configuration file.
         /// </summary>
-        public HisaabDataModel() : base("name=HisaabDataModel", "HisaabDataModel")
+        public HisaabDataModel() : base(ConnectionString, ContainerName)
         {
             this.ContextOptions.LazyLoadingEnabled = true;
         }
@@ -28,7 +28,7 @@ namespace Hisaab.Data.Entities
         /// <summary>
         /// Initializes a new HisaabDataModel object.
         /// </summary>
-        public HisaabDataModel(string connectionString) : base(connectionString, "HisaabDataModel")
+        public HisaabDataModel(string connectionString) : base(connectionString, ContainerName)
         {
             this.ContextOptions.LazyLoadingEnabled = true;
         }
@@ -36,7 +36,7 @@ namespace Hisaab.Data.Entities
         /// <summary>
         /// Initialize a new HisaabDataModel object.
         /// </summary>
-        public HisaabDataModel(EntityConnection connection) : base(connection, "HisaabDataModel")
+        public HisaabDataModel(EntityConnection connection) : base(connection, ContainerName)
         {
             this.ContextOptions.LazyLoadingEnabled = true;
         }
