@@ -47,7 +47,7 @@ namespace Hisaab.Client.Desktop
         /// Any exception reaching the dispatcher ends the application after its message is shown;
         /// e.Handled is left unset.
         /// </summary>
-        private void OnOnApplicationUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+        private void OnApplicationUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
             MessageBox.Show(
                  e.Exception.Message,
