@@ -15,10 +15,10 @@ namespace Hisaab.Client.Desktop.View
         /// <summary>
         /// A null view model falls back to a fresh one, so the window always has a data context.
         /// </summary>
-        public Login(LoginViewModel splashViewModel)
+        public Login(LoginViewModel viewModel)
         {
             InitializeComponent();
-            DataContext = splashViewModel ?? new LoginViewModel();
+            DataContext = viewModel ?? new LoginViewModel();
         }
 
         #endregion
