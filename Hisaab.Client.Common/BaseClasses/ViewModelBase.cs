@@ -28,9 +28,7 @@ namespace Hisaab.Client.Common.BaseClasses
                 return;
             }
 
-            var args = new PropertyChangedEventArgs(propertyName);
-
-            PropertyChanged(this, args);
+            PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
 
         /// <summary>
@@ -57,9 +55,7 @@ namespace Hisaab.Client.Common.BaseClasses
                 return;
             }
 
-            var args = new PropertyChangingEventArgs(propertyName);
-
-            PropertyChanging(this, args);
+            PropertyChanging(this, new PropertyChangingEventArgs(propertyName));
         }
 
         protected void Set<T>(ref T field, T value, string propertyName)
