@@ -83,11 +83,11 @@ namespace Hisaab.Data
 		/// </summary>
 		/// <param name="entity">Account object to update</param>
 		public void Update(Account entity) {
-			var _entity = AccountFilter.Filter(_database.Accounts, new Account{ Id = entity.Id }).FirstOrDefault();
-			if (_entity != null) {
-				_entity.Name = entity.Name;
-				_entity.AccountType = entity.AccountType;
-				_entity.AccountNumber = entity.AccountNumber;
+			var dbEntity = AccountFilter.Filter(_database.Accounts, new Account{ Id = entity.Id }).FirstOrDefault();
+			if (dbEntity != null) {
+				dbEntity.Name = entity.Name;
+				dbEntity.AccountType = entity.AccountType;
+				dbEntity.AccountNumber = entity.AccountNumber;
 			}
 			
 			_database.SaveChanges();
@@ -98,9 +98,9 @@ namespace Hisaab.Data
 		/// </summary>
 		/// <param name="entity">Account object to delete</param>
 		public void Delete(Account entity) {
-			var _entity = AccountFilter.Filter(_database.Accounts, new Account{ Id = entity.Id }).FirstOrDefault();
-			if (_entity != null) {
-				_database.Accounts.DeleteObject(_entity);
+			var dbEntity = AccountFilter.Filter(_database.Accounts, new Account{ Id = entity.Id }).FirstOrDefault();
+			if (dbEntity != null) {
+				_database.Accounts.DeleteObject(dbEntity);
 			}
 			
 			_database.SaveChanges();

@@ -82,14 +82,14 @@ namespace Hisaab.Data
 		/// </summary>
 		/// <param name="entity">Target object to update</param>
 		public void Update(Target entity) {
-			var _entity = TargetFilter.Filter(_database.Targets, new Target{ Id = entity.Id }).FirstOrDefault();
-			if (_entity != null) {
-				_entity.Title = entity.Title;
-				_entity.TargetType = entity.TargetType;
-				_entity.TargetDate = entity.TargetDate;
-				_entity.TagId = entity.TagId;
-				_entity.AccountId = entity.AccountId;
-				_entity.Amount = entity.Amount;
+			var dbEntity = TargetFilter.Filter(_database.Targets, new Target{ Id = entity.Id }).FirstOrDefault();
+			if (dbEntity != null) {
+				dbEntity.Title = entity.Title;
+				dbEntity.TargetType = entity.TargetType;
+				dbEntity.TargetDate = entity.TargetDate;
+				dbEntity.TagId = entity.TagId;
+				dbEntity.AccountId = entity.AccountId;
+				dbEntity.Amount = entity.Amount;
 			}
 			
 			_database.SaveChanges();
@@ -100,9 +100,9 @@ namespace Hisaab.Data
 		/// </summary>
 		/// <param name="entity">Target object to delete</param>
 		public void Delete(Target entity) {
-			var _entity = TargetFilter.Filter(_database.Targets, new Target{ Id = entity.Id }).FirstOrDefault();
-			if (_entity != null) {
-				_database.Targets.DeleteObject(_entity);
+			var dbEntity = TargetFilter.Filter(_database.Targets, new Target{ Id = entity.Id }).FirstOrDefault();
+			if (dbEntity != null) {
+				_database.Targets.DeleteObject(dbEntity);
 			}
 			
 			_database.SaveChanges();

@@ -82,9 +82,9 @@ namespace Hisaab.Data
 		/// </summary>
 		/// <param name="entity">User object to update</param>
 		public void Update(User entity) {
-			var _entity = UserFilter.Filter(_database.Users, new User{ Id = entity.Id }).FirstOrDefault();
-			if (_entity != null) {
-				_entity.Name = entity.Name;
+			var dbEntity = UserFilter.Filter(_database.Users, new User{ Id = entity.Id }).FirstOrDefault();
+			if (dbEntity != null) {
+				dbEntity.Name = entity.Name;
 			}
 			
 			_database.SaveChanges();
@@ -95,9 +95,9 @@ namespace Hisaab.Data
 		/// </summary>
 		/// <param name="entity">User object to delete</param>
 		public void Delete(User entity) {
-			var _entity = UserFilter.Filter(_database.Users, new User{ Id = entity.Id }).FirstOrDefault();
-			if (_entity != null) {
-				_database.Users.DeleteObject(_entity);
+			var dbEntity = UserFilter.Filter(_database.Users, new User{ Id = entity.Id }).FirstOrDefault();
+			if (dbEntity != null) {
+				_database.Users.DeleteObject(dbEntity);
 			}
 			
 			_database.SaveChanges();

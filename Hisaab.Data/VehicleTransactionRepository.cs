@@ -82,17 +82,17 @@ namespace Hisaab.Data
 		/// </summary>
 		/// <param name="entity">VehicleTransaction object to update</param>
 		public void Update(VehicleTransaction entity) {
-			var _entity = VehicleTransactionFilter.Filter(_database.VehicleTransactions, new VehicleTransaction{ Id = entity.Id }).FirstOrDefault();
-			if (_entity != null) {
-				_entity.Id = entity.Id;
-				_entity.TransactionId = entity.TransactionId;
-				_entity.Fill = entity.Fill;
-				_entity.Fuel = entity.Fuel;
-				_entity.Milage = entity.Milage;
-				_entity.Oil = entity.Oil;
-				_entity.Service = entity.Service;
-				_entity.Tires = entity.Tires;
-				_entity.VehicleId = entity.VehicleId;
+			var dbEntity = VehicleTransactionFilter.Filter(_database.VehicleTransactions, new VehicleTransaction{ Id = entity.Id }).FirstOrDefault();
+			if (dbEntity != null) {
+				dbEntity.Id = entity.Id;
+				dbEntity.TransactionId = entity.TransactionId;
+				dbEntity.Fill = entity.Fill;
+				dbEntity.Fuel = entity.Fuel;
+				dbEntity.Milage = entity.Milage;
+				dbEntity.Oil = entity.Oil;
+				dbEntity.Service = entity.Service;
+				dbEntity.Tires = entity.Tires;
+				dbEntity.VehicleId = entity.VehicleId;
 			}
 			
 			_database.SaveChanges();
@@ -103,9 +103,9 @@ namespace Hisaab.Data
 		/// </summary>
 		/// <param name="entity">VehicleTransaction object to delete</param>
 		public void Delete(VehicleTransaction entity) {
-			var _entity = VehicleTransactionFilter.Filter(_database.VehicleTransactions, new VehicleTransaction{ Id = entity.Id }).FirstOrDefault();
-			if (_entity != null) {
-				_database.VehicleTransactions.DeleteObject(_entity);
+			var dbEntity = VehicleTransactionFilter.Filter(_database.VehicleTransactions, new VehicleTransaction{ Id = entity.Id }).FirstOrDefault();
+			if (dbEntity != null) {
+				_database.VehicleTransactions.DeleteObject(dbEntity);
 			}
 			
 			_database.SaveChanges();
