@@ -23,11 +23,11 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
 		private DelegateCommand _saveCommand;
 
 
-		public bool IsNewTarget { get; set; }
+		public bool IsNewBill { get; set; }
 
 		public string DialogTypeString
 		{
-			get { return IsNewTarget ? Resources.Add : Resources.Edit; }
+			get { return IsNewBill ? Resources.Add : Resources.Edit; }
 		}
 
 		public Model.Bill SelectedBill
@@ -72,10 +72,10 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
 
 			// New bills go through Add and existing ones through Update, both mapped back to
 			// business entities. An added bill keeps its new id, so the next save updates it.
-			if (IsNewTarget)
+			if (IsNewBill)
 			{
 				SelectedBill.Id = _billManager.Add(ObjectMapper.Map<Model.Bill, Business.Entities.Bill>(SelectedBill));
-				IsNewTarget = false;
+				IsNewBill = false;
 			}
 			else
 			{
@@ -89,7 +89,7 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
 		{
 			if (navigationContext.Parameters["ID"] != null)
 			{
-				IsNewTarget = false;
+				IsNewBill = false;
 				// Edit
 
 				var selectBillId = int.Parse(navigationContext.Parameters["ID"]);
@@ -106,7 +106,7 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
 			{
 				// A new bill starts dirty so its validation gates the first save, with both dates
 				// set to today.
-				IsNewTarget = true;
+				IsNewBill = true;
 				// New
 
 				SelectedBill = new Model.Bill
