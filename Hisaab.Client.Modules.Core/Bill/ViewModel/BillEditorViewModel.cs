@@ -92,11 +92,11 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
 				IsNewBill = false;
 				// Edit
 
-				var selectBillId = int.Parse(navigationContext.Parameters["ID"]);
+				var billId = int.Parse(navigationContext.Parameters["ID"]);
 
 
 				SelectedBill =
-					 ObjectMapper.Map<Business.Entities.Bill, Model.Bill>(_billManager.GetById(selectBillId));
+					 ObjectMapper.Map<Business.Entities.Bill, Model.Bill>(_billManager.GetById(billId));
 
 				// Cleared after mapping so a freshly loaded bill counts as unchanged until edited.
 				SelectedBill.Dirty = false;
