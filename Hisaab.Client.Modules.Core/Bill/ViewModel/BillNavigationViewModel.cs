@@ -90,7 +90,7 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
 
                 // Every set navigates, including setting the same bill again; setting null does
                 // nothing further.
-                OnTargetChanged();
+                OnBillChanged();
             }
         }
 
@@ -98,7 +98,7 @@ namespace Hisaab.Client.Modules.Core.Bill.ViewModel
         /// Navigates the workspace to the bill view, passing the selected bill's Id as the "ID"
         /// query parameter, formatted with invariant culture so the receiver can parse it.
         /// </summary>
-        public void OnTargetChanged()
+        public void OnBillChanged()
         {
             if (SelectedBill != null)
             {
