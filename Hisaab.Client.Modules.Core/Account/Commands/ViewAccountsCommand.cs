@@ -45,12 +45,12 @@ namespace Hisaab.Client.Modules.Core.Account.Commands
         /// <param name="parameter">The parameter.</param>
         public void Execute(object parameter)
         {
-            var region = ServiceLocator.Current.GetInstance<IRegionManager>();
+            var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             // The relative URI must match the name AccountModule registered the Accounts view
             // under.
             var uri = new Uri(AccountModule.AccountsView, UriKind.Relative);
             // Navigation is asynchronous; follow-up work runs in NavigationCompleted.
-            region.RequestNavigate("WorkspaceRegion", uri, NavigationCompleted);
+            regionManager.RequestNavigate("WorkspaceRegion", uri, NavigationCompleted);
         }
 
         /// <summary>
