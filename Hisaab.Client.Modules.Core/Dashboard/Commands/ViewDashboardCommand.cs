@@ -40,7 +40,7 @@ namespace Hisaab.Client.Modules.Core.Dashboard.Commands
             var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             // "DashboardView" must be a name registered for navigation, or the request completes
             // unsuccessfully.
-            regionManager.RequestNavigate("WorkspaceRegion", new Uri("DashboardView", UriKind.Relative), new Action<NavigationResult>(NavigationCompleted));
+            regionManager.RequestNavigate("WorkspaceRegion", new Uri("DashboardView", UriKind.Relative), NavigationCompleted);
         }
 
         private void NavigationCompleted(NavigationResult result)
