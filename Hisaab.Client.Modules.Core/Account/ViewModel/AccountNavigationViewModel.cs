@@ -105,13 +105,13 @@ namespace Hisaab.Client.Modules.Core.Account.ViewModel
 		{
 			if (SelectedAccount != null)
 			{
-				var manager = ServiceLocator.Current.GetInstance<IRegionManager>();
+				var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
 
 				// For an AccountId of 7, the URI becomes "Transactions?ID=7".
 				var query = new UriQuery {{"ID", SelectedAccount.AccountId.ToString(CultureInfo.InvariantCulture)}};
 
 				var uri = new Uri("Transactions" + query, UriKind.RelativeOrAbsolute);
-				manager.RequestNavigate("WorkspaceRegion", uri);
+				regionManager.RequestNavigate("WorkspaceRegion", uri);
 				// Stored only after navigation is requested.
 				LastNavigatedUri = uri;
 			}
