@@ -151,7 +151,7 @@ namespace Hisaab.Client.Modules.Core.Dashboard.ViewModel
         }
 
         /// <summary>
-        /// A single dashboard instance is always reused for every navigation request.
+        /// A dashboard still in the region is reused for every navigation request.
         /// </summary>
         public bool IsNavigationTarget(NavigationContext navigationContext)
         {
