@@ -14,7 +14,7 @@ namespace Hisaab.Client.Modules.Core.Target
         /// <summary>
         /// the target viw name
         /// </summary>
-        public const string TagetView = "Target";
+        public const string TargetView = "Target";
 
         /// <summary>
         /// The target editor view
@@ -61,9 +61,9 @@ namespace Hisaab.Client.Modules.Core.Target
 
             container.RegisterType(typeof(object), typeof(TargetsTab), TargetsTabName);
 
-            // Registered under TagetView, whose value is "Target"; navigation must use that exact
+            // Registered under TargetView, whose value is "Target"; navigation must use that exact
             // string.
-            container.RegisterType<object, TargetView>(TagetView);
+            container.RegisterType<object, TargetView>(TargetView);
 
          }
 
