@@ -20,7 +20,7 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
         #region Private Fields
 
         private readonly TransactionAddButtonViewModel _viewModel;
-        private readonly TransactionTypes _transfer;
+        private readonly TransactionTypes _transactionType;
 
         #endregion
 
@@ -33,11 +33,11 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
             : this(viewModel, TransactionTypes.Transfer)
         { }
 
-        public AddTransactionCommand(TransactionAddButtonViewModel viewModel, TransactionTypes transfer)
+        public AddTransactionCommand(TransactionAddButtonViewModel viewModel, TransactionTypes transactionType)
         {
             Contract.Requires<ArgumentNullException>(viewModel != null);
             _viewModel = viewModel;
-            _transfer = transfer;
+            _transactionType = transactionType;
         }
         #endregion
 
@@ -56,7 +56,7 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
             var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             // The transaction type travels as a query string so the editor can read it from the
             // navigation parameters, for example "TransactionEditor?Type=Transfer".
-            var uriQuery = new UriQuery { { "Type", _transfer.ToString() } };
+            var uriQuery = new UriQuery { { "Type", _transactionType.ToString() } };
 
             var uri = new Uri("TransactionEditor" + uriQuery, UriKind.Relative);
 
