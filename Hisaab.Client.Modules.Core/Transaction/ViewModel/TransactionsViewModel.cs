@@ -36,7 +36,7 @@ namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
         private readonly IAccountManager _accountManager;
         private Model.Transaction _selectedTransaction;
         private ObservableCollection<Model.Transaction> _transactions;
-        private ObservableCollection<KeyValuePair<int, decimal>> _expanceChartData;
+        private ObservableCollection<KeyValuePair<int, decimal>> _expanseChartData;
         private ObservableCollection<KeyValuePair<TransactionTypes, decimal>> _comparisonChartData;
         /// <summary>
         /// Newest transactions come first, ordered by date and time, until the user picks another
@@ -161,17 +161,17 @@ namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
         {
             get
             {
-                if (_expanceChartData == null)
+                if (_expanseChartData == null)
                 {
                     RefreshList();
                 }
-                return _expanceChartData;
+                return _expanseChartData;
             }
             private set
             {
-                if (value != _expanceChartData)
+                if (value != _expanseChartData)
                 {
-                    _expanceChartData = value;
+                    _expanseChartData = value;
                     RaisePropertyChangedEvent("ExpanseChartData");
                 }
             }
