@@ -39,12 +39,12 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
         /// <param name="parameter">The parameter.</param>
         public void Execute(object parameter)
         {
-            var region = ServiceLocator.Current.GetInstance<IRegionManager>();
+            var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             // The relative URI must match the name under which the transactions view is
             // registered.
             var uri = new Uri(TransactionModule.TransactionsName, UriKind.Relative);
             // Navigation is asynchronous; the tab switch is announced in NavigationCompleted.
-            region.RequestNavigate(RegionNames.WorkspaceRegion, uri, NavigationCompleted);
+            regionManager.RequestNavigate(RegionNames.WorkspaceRegion, uri, NavigationCompleted);
         }
 
         /// <summary>
