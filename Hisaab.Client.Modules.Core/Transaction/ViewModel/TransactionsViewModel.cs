@@ -26,7 +26,7 @@ using CommonServiceLocator;
 namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
 {
     /// <summary>
-    /// ViewModel for <see cref="TransactionsView"/>
+    /// ViewModel for <see cref="View.Transactions"/>
     /// </summary>
     public class TransactionsViewModel : TabViewModel, INavigationAware
     {
