@@ -24,7 +24,7 @@ namespace Hisaab.Client.Modules.Core.Tag.Commands
             var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             // The view name comes from TagModule.TagEditor, so it resolves only while TagModule
             // has registered that name with the container.
-            regionManager.RequestNavigate("SecondaryRegion", new Uri(Tag.TagModule.TagEditor, UriKind.Relative), new Action<NavigationResult>(NavigationCompleted));
+            regionManager.RequestNavigate("SecondaryRegion", new Uri(Tag.TagModule.TagEditor, UriKind.Relative), NavigationCompleted);
         }
 
         private void NavigationCompleted(NavigationResult result)
