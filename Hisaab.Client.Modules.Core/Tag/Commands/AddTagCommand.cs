@@ -34,8 +34,7 @@ namespace Hisaab.Client.Modules.Core.Tag.Commands
             if (result.Result.GetValueOrDefault() == false || !result.Result.HasValue)
                 return;
             var eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
-            var navigationCompletedEvent = eventAggregator.GetEvent<NavigationCompletedEvent>();
-            navigationCompletedEvent.Publish("AccountsTab");
+            eventAggregator.GetEvent<NavigationCompletedEvent>().Publish("AccountsTab");
         }
 
         public bool CanExecute(object parameter)

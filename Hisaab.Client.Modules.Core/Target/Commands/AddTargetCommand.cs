@@ -38,9 +38,8 @@ namespace Hisaab.Client.Modules.Core.Target.Commands
                 return;
 
             var eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
-            var navigationCompleted = eventAggregator.GetEvent<NavigationCompletedEvent>();
             // Publishes "AccountsTab", not the name of the view navigated to.
-            navigationCompleted.Publish("AccountsTab");
+            eventAggregator.GetEvent<NavigationCompletedEvent>().Publish("AccountsTab");
         }
     }
 }

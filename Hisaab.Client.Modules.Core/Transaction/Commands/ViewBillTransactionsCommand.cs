@@ -73,9 +73,8 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
                 return;
             }
             var eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
-            var evt = eventAggregator.GetEvent<NavigationCompletedEvent>();
             // Publishing the tab name lets subscribers switch the ribbon to the transactions tab.
-            evt.Publish(TransactionModule.TransactionsTab);
+            eventAggregator.GetEvent<NavigationCompletedEvent>().Publish(TransactionModule.TransactionsTab);
         }
     }
 }
