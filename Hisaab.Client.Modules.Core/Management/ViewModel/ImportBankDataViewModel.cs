@@ -223,8 +223,7 @@ namespace Hisaab.Client.Modules.Core.Management.ViewModel
         {
             try
             {
-                IEnumerable<ImportTransaction> transactions = _dataManager.ImportBankData(FileName, SelectedBank).Select(x => ObjectMapper.Map<Business.Entities.Transaction, ImportTransaction>(x));
-                return new ObservableCollection<ImportTransaction>(transactions);
+                return new ObservableCollection<ImportTransaction>(_dataManager.ImportBankData(FileName, SelectedBank).Select(x => ObjectMapper.Map<Business.Entities.Transaction, ImportTransaction>(x)));
             }
             catch (Exception ex)
             {
