@@ -221,7 +221,7 @@ namespace Hisaab.Client.Modules.Core.Transaction.ViewModel
                 // sets type to the enum's default value, which may not be Expense.
                 var type = Client.Model.TransactionTypes.Expanse;
                 if(navigationContext.Parameters["Type"] != null)
-                    Enum.TryParse(navigationContext.Parameters["Type"].ToString(), out type);
+                    Enum.TryParse(navigationContext.Parameters["Type"], out type);
 
                 IsNewTransaction = true;
                 SelectedTransaction = new Client.Model.Transaction
