@@ -271,7 +271,7 @@ namespace Hisaab.Client.Modules.Core.Management.ViewModel
         /// </returns>
         private bool CanChangePassword()
         {
-            // Confirm must match the new password exactly, with ordinal case-sensitive comparison
+            // Confirm must match the new password exactly, with a case-sensitive comparison
             // under invariant culture; a null ConfirmPassword fails the match.
             return !String.IsNullOrWhiteSpace(this.OldPassword)
                     && !String.IsNullOrWhiteSpace(this.NewPassword)
