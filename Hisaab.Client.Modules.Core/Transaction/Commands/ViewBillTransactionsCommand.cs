@@ -39,12 +39,12 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
         /// <param name="parameter">The parameter.</param>
         public void Execute(object parameter)
         {
-            var region = ServiceLocator.Current.GetInstance<IRegionManager>();
+            var regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             // The relative URI must match the name under which the transactions view is
             // registered.
             var uri = new Uri(TransactionModule.TransactionsName, UriKind.Relative);
             // Navigation is asynchronous; the tab switch is announced in NavigationCompleted.
-            region.RequestNavigate(RegionNames.WorkspaceRegion, uri, NavigationCompleted);
+            regionManager.RequestNavigate(RegionNames.WorkspaceRegion, uri, NavigationCompleted);
         }
 
         /// <summary>
@@ -73,9 +73,8 @@ namespace Hisaab.Client.Modules.Core.Transaction.Commands
                 return;
             }
             var eventAggregator = ServiceLocator.Current.GetInstance<IEventAggregator>();
-            var evt = eventAggregator.GetEvent<NavigationCompletedEvent>();
             // Publishing the tab name lets subscribers switch the ribbon to the transactions tab.
-            evt.Publish(TransactionModule.TransactionsTab);
+            eventAggregator.GetEvent<NavigationCompletedEvent>().Publish(TransactionModule.TransactionsTab);
         }
     }
 }
