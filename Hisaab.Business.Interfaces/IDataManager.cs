@@ -16,6 +16,6 @@ namespace Hisaab.Business.Interfaces
         /// <summary>
         /// Parses a bank statement file into transactions for the given bank.
         /// </summary>
-        IEnumerable<Transaction> ImportBankData(string fileName, Banks banks);
+        IEnumerable<Transaction> ImportBankData(string fileName, Banks bank);
     }
 }

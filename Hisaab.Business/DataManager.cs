@@ -102,9 +102,9 @@ namespace Hisaab.Business
             WriteExportFile(exportFileName, exportData, password);
         }
 
-        public IEnumerable<Transaction> ImportBankData(string fileName, Banks banks)
+        public IEnumerable<Transaction> ImportBankData(string fileName, Banks bank)
         {
-            IBankDataParser parser = BankDataImporterFactory.CreateParser(banks);
+            IBankDataParser parser = BankDataImporterFactory.CreateParser(bank);
             return parser.ImportCsv(fileName);
         }
 
