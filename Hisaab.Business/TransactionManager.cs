@@ -125,13 +125,13 @@ namespace Hisaab.Business
         {
             // Links both rows to each other. The first update is saved before the second row is
             // loaded, so a failure on the second leaves only a one-way link.
-            var sourceTrasaction = _transactionRepository.FindById(sourceTransactionId);
-            sourceTrasaction.RelatedTransactionId = destinationTransactionId;
-            _transactionRepository.Update(sourceTrasaction);
+            var sourceTransaction = _transactionRepository.FindById(sourceTransactionId);
+            sourceTransaction.RelatedTransactionId = destinationTransactionId;
+            _transactionRepository.Update(sourceTransaction);
 
-            var destinationTrasaction = _transactionRepository.FindById(destinationTransactionId);
-            destinationTrasaction.RelatedTransactionId = sourceTransactionId;
-            _transactionRepository.Update(destinationTrasaction);
+            var destinationTransaction = _transactionRepository.FindById(destinationTransactionId);
+            destinationTransaction.RelatedTransactionId = sourceTransactionId;
+            _transactionRepository.Update(destinationTransaction);
         }
 
         public IEnumerable<Transaction> FilteredListByTag(TransactionFilter filter, int? tagId)
