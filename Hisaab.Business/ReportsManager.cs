@@ -53,12 +53,12 @@ namespace Hisaab.Business
             var allTransactions = _transactionRepository.Query(new Transaction(), null, null).ToList();
             summary.TotalWorth = allTransactions.Sum(x => x.Amount);
 
-            DateTime lbFirstOfMonth = firstOfMonth.AddMonths(-1);
-            DateTime lbEndOfMonth = DateTime.Today.AddMonths(-1);
+            DateTime firstOfLastMonth = firstOfMonth.AddMonths(-1);
+            DateTime endOfLastMonth = DateTime.Today.AddMonths(-1);
 
             var lastMonthTransactions = _transactionRepository.QueryBetweenDates(
                 new Transaction(),
-                lbFirstOfMonth, lbEndOfMonth, SortByType.Amount, OrderByType.Ascending, null);
+                firstOfLastMonth, endOfLastMonth, SortByType.Amount, OrderByType.Ascending, null);
 
             var previousMonthsExpanse = Math.Abs(lastMonthTransactions.Where(x => x.Amount < 0 && !(x.RelatedTransactionId > 0)).Sum(x => x.Amount));
             var previousMonthsIncome = lastMonthTransactions.Where(x => x.Amount >= 0 && !(x.RelatedTransactionId > 0)).Sum(x => x.Amount);
