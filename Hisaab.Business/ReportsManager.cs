@@ -33,7 +33,7 @@ namespace Hisaab.Business
         } 
         #endregion
 
-        #region IReportManager Impl
+        #region IReportsManager Impl
 
         public SummaryReport GetGlobalSummary()
         {
