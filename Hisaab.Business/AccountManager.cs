@@ -74,14 +74,14 @@ namespace Hisaab.Business
 
             // Ordering by date before grouping keeps the months in date order. The "MMMM yyyy" key
             // follows the current culture, so the chart labels change with it.
-            var transactions = _transactionRepository.Query(new Data.Entities.Transaction() { Account = id }).OrderBy(x => x.Date).ToList().GroupBy(x => x.Date.ToString("MMMM yyyy"));
+            var transactionsByMonth = _transactionRepository.Query(new Data.Entities.Transaction() { Account = id }).OrderBy(x => x.Date).ToList().GroupBy(x => x.Date.ToString("MMMM yyyy"));
 
             return new AccountSummary
             {
                 TransactionCount = totalTransactions,
                 EndingBalance = GetAccountBalance(id),
 
-                ChartData = transactions.Select(data => new KeyValuePair<string, decimal>(data.Key, data.Sum(x => x.Amount))).ToArray()
+                ChartData = transactionsByMonth.Select(data => new KeyValuePair<string, decimal>(data.Key, data.Sum(x => x.Amount))).ToArray()
             };
         }
 
