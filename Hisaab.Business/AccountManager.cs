@@ -144,7 +144,7 @@ namespace Hisaab.Business
 
                 decimal cumulativeTotal = 0;
 
-                var entity = monthlyTotalData.Select(x =>
+                var monthlyTotals = monthlyTotalData.Select(x =>
                 {
                     var monthlyTotal = ObjectMapper.Map<Data.Entities.AccountMonthlyTotal, AccountMonthlyTotal>(x);
                     monthlyTotal.CumulativeTotal = cumulativeTotal += monthlyTotal.MonthlyTotal;
@@ -154,7 +154,7 @@ namespace Hisaab.Business
                 data.Add(new KeyValue<Entities.Account, IEnumerable<AccountMonthlyTotal>>
                 {
                     Key = account,
-                    Value = entity
+                    Value = monthlyTotals
                 });
             }
 
