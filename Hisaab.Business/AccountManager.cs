@@ -87,7 +87,7 @@ namespace Hisaab.Business
 
         /// <summary>
         /// Adds up every stored amount for the account in memory. Withdrawals are stored as
-        /// positive, so this is a plain total rather than deposits minus withdrawals.
+        /// negative, so this is deposits minus withdrawals.
         /// </summary>
         public decimal GetAccountBalance(int id)
         {
