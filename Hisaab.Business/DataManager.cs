@@ -122,14 +122,12 @@ namespace Hisaab.Business
             }
 
             // Export Accounts
-            var accManager = _accountManager;
-            foreach (var acc in accManager.List(new Entities.Account {UserId = userId}, null, null))
+            foreach (var acc in _accountManager.List(new Entities.Account {UserId = userId}, null, null))
             {
                 var account = new AccountEx(acc);
 
                 // Export transactions in each account
-                var transManager = _transactionManager;
-                foreach (var transaction in transManager.List(new Transaction {Account = acc.AccountId}, null, null))
+                foreach (var transaction in _transactionManager.List(new Transaction {Account = acc.AccountId}, null, null))
                 {
                     account.Transactions.Add(transaction);
                 }
@@ -396,18 +394,16 @@ namespace Hisaab.Business
         private void EraseExistingData(int userId)
         {
             // Delete Accounts and transactions.
-            var accManager = _accountManager;
-            foreach (var account in accManager.List(new Entities.Account { UserId = userId }, null, null))
+            foreach (var account in _accountManager.List(new Entities.Account { UserId = userId }, null, null))
             {
                 // Delete just the account.
-                accManager.Delete(account);
+                _accountManager.Delete(account);
             }
 
             // Delete Tags
-            var tagManager = _tagManager;
-            foreach (var tag in tagManager.List(new Entities.Tag { UserId = userId }, null, null))
+            foreach (var tag in _tagManager.List(new Entities.Tag { UserId = userId }, null, null))
             {
-                tagManager.Delete(tag);
+                _tagManager.Delete(tag);
             }
         }
 
