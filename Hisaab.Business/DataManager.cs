@@ -192,7 +192,7 @@ namespace Hisaab.Business
             #region Ctors
 
             /// <summary>
-            /// Default ctors
+            /// Copies the id, type, name and number of the given account.
             /// </summary>
             /// <param name="account"></param>
             public AccountEx(Account account)
