@@ -128,7 +128,6 @@ namespace Hisaab.Business.Mapping
                 .ForMember(s => s.Account, o => o.Ignore())
                 .ForMember(s => s.Date, o => o.Ignore())
                 .ForMember(s => s.Service, o => o.MapFrom(d => d.Service));
-            // VehicleId is written only in this direction; the reverse map does not fill it.
             this.CreateMap<Entities.VehicleTransaction, Data.Entities.VehicleTransaction>()
                 .ForMember(s => s.Id, o => o.MapFrom(d => d.Id))
                 .ForMember(s => s.TransactionId, o => o.MapFrom(d => d.TransactionId))
