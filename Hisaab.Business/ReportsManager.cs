@@ -54,11 +54,11 @@ namespace Hisaab.Business
             summary.TotalWorth = allTransactions.Sum(x => x.Amount);
 
             DateTime firstOfLastMonth = firstOfMonth.AddMonths(-1);
-            DateTime endOfLastMonth = DateTime.Today.AddMonths(-1);
+            DateTime sameDayLastMonth = DateTime.Today.AddMonths(-1);
 
             var lastMonthTransactions = _transactionRepository.QueryBetweenDates(
                 new Transaction(),
-                firstOfLastMonth, endOfLastMonth, SortByType.Amount, OrderByType.Ascending, null);
+                firstOfLastMonth, sameDayLastMonth, SortByType.Amount, OrderByType.Ascending, null);
 
             var previousMonthsExpanse = Math.Abs(lastMonthTransactions.Where(x => x.Amount < 0 && !(x.RelatedTransactionId > 0)).Sum(x => x.Amount));
             var previousMonthsIncome = lastMonthTransactions.Where(x => x.Amount >= 0 && !(x.RelatedTransactionId > 0)).Sum(x => x.Amount);
