@@ -74,20 +74,20 @@ namespace Hisaab.Business
 
             // Ordering by date before grouping keeps the months in date order. The "MMMM yyyy" key
             // follows the current culture, so the chart labels change with it.
-            var transactions = _transactionRepository.Query(new Data.Entities.Transaction() { Account = id }).OrderBy(x => x.Date).ToList().GroupBy(x => x.Date.ToString("MMMM yyyy"));
+            var transactionsByMonth = _transactionRepository.Query(new Data.Entities.Transaction() { Account = id }).OrderBy(x => x.Date).ToList().GroupBy(x => x.Date.ToString("MMMM yyyy"));
 
             return new AccountSummary
             {
                 TransactionCount = totalTransactions,
                 EndingBalance = GetAccountBalance(id),
 
-                ChartData = transactions.Select(data => new KeyValuePair<string, decimal>(data.Key, data.Sum(x => x.Amount))).ToArray()
+                ChartData = transactionsByMonth.Select(data => new KeyValuePair<string, decimal>(data.Key, data.Sum(x => x.Amount))).ToArray()
             };
         }
 
         /// <summary>
         /// Adds up every stored amount for the account in memory. Withdrawals are stored as
-        /// positive, so this is a plain total rather than deposits minus withdrawals.
+        /// negative, so this is deposits minus withdrawals.
         /// </summary>
         public decimal GetAccountBalance(int id)
         {
@@ -144,7 +144,7 @@ namespace Hisaab.Business
 
                 decimal cumulativeTotal = 0;
 
-                var entity = monthlyTotalData.Select(x =>
+                var monthlyTotals = monthlyTotalData.Select(x =>
                 {
                     var monthlyTotal = ObjectMapper.Map<Data.Entities.AccountMonthlyTotal, AccountMonthlyTotal>(x);
                     monthlyTotal.CumulativeTotal = cumulativeTotal += monthlyTotal.MonthlyTotal;
@@ -154,7 +154,7 @@ namespace Hisaab.Business
                 data.Add(new KeyValue<Entities.Account, IEnumerable<AccountMonthlyTotal>>
                 {
                     Key = account,
-                    Value = entity
+                    Value = monthlyTotals
                 });
             }
 
