@@ -192,7 +192,6 @@ namespace Hisaab.Business.Mapping
                 .ForMember(d => d.TargetType, o => o.MapFrom(s => s.TargetType))
                 .ForMember(d => d.Title, o => o.MapFrom(s => s.Title))
                 .ForMember(d => d.AccountId, o => o.MapFrom(s => s.AccountId))
-                .ForMember(d => d.TargetType1, o => o.Ignore())
                 .ForMember(d => d.Account, o => o.Ignore())
                 .ForMember(d => d.Tag, o => o.Ignore())
                 .ForMember(d => d.TargetType1, o => o.Ignore());
