@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using Hisaab.Client.Modules.Core.Bill.ViewModel;
 
 namespace Hisaab.Client.Modules.Core.Bill.View

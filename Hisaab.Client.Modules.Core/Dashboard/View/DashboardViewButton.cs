@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using Hisaab.Client.Modules.Core.Dashboard.ViewModel;
 
 namespace Hisaab.Client.Modules.Core.Dashboard.View

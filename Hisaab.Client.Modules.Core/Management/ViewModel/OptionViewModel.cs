@@ -1,6 +1,4 @@
 using System.Collections.ObjectModel;
-using System.Windows.Input;
-using System.Windows.Media;
 using Hisaab.Business.Interfaces;
 using Hisaab.Client.Common;
 using Hisaab.Client.Common.BaseClasses;

@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using Hisaab.Client.Modules.Core.Tag.ViewModel;
 
 namespace Hisaab.Client.Modules.Core.Tag.View

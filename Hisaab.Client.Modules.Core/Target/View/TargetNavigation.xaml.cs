@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using Hisaab.Client.Modules.Core.Target.ViewModel;
 
 namespace Hisaab.Client.Modules.Core.Target.View
